@@ -1,0 +1,214 @@
+using System;
+using System.Windows.Forms;
+using System.DirectoryServices;
+using System.Runtime.InteropServices;
+
+namespace DradaVio.FwdSvc2.Configurator.Picker
+{
+	#region AD definitions
+
+	/// <summary>
+	/// Sequential Unicode layout so the string field marshals as a wide character pointer in the
+	/// order the native picker structure expects.
+	/// </summary>
+	[StructLayout (LayoutKind.Sequential, CharSet=CharSet.Unicode)]
+	internal struct DSOP_INIT_INFO
+	{
+		/// <summary>
+		/// Must be set to the marshalled size of this struct before the structure is passed to
+		/// native code.
+		/// </summary>
+		public int cbSize; // sizeof(DSOP_INIT_INFO)
+
+		public string pwzTargetComputer; // target computer name.
+
+		public int cDsScopeInfos; // count of scope init info array entries.
+
+		/// <summary>
+		/// An unsafe pointer, so the scope array must stay pinned or in unmanaged memory while the
+		/// picker uses it; the project needs unsafe compilation enabled.
+		/// </summary>
+		public unsafe DSOP_SCOPE_INIT_INFO* aDsScopeInfos; // array of scope init info structs.
+
+		public DSOP_FLAG flOptions; // bit flags describing options.
+
+		/// <summary>
+		/// Must match the number of entries in the array that apwzAttributeNames points to; zero
+		/// fetches no extra attributes.
+		/// </summary>
+		public int cAttributesToFetch; // count of element array apwzAttributeNames.
+
+		public IntPtr apwzAttributeNames;  // array of attribute names to fetch for selected objects
+	}
+
+	[Flags]
+	public enum DSOP_SCOPE_TYPE
+	{
+		DSOP_SCOPE_TYPE_TARGET_COMPUTER = 0x00000001,
+		DSOP_SCOPE_TYPE_UPLEVEL_JOINED_DOMAIN = 0x00000002,
+		DSOP_SCOPE_TYPE_DOWNLEVEL_JOINED_DOMAIN = 0x00000004,
+		DSOP_SCOPE_TYPE_ENTERPRISE_DOMAIN = 0x00000008,
+		DSOP_SCOPE_TYPE_GLOBAL_CATALOG = 0x00000010,
+		DSOP_SCOPE_TYPE_EXTERNAL_UPLEVEL_DOMAIN = 0x00000020,
+		DSOP_SCOPE_TYPE_EXTERNAL_DOWNLEVEL_DOMAIN = 0x00000040,
+		DSOP_SCOPE_TYPE_WORKGROUP = 0x00000080,
+		DSOP_SCOPE_TYPE_USER_ENTERED_UPLEVEL_SCOPE = 0x00000100,
+		DSOP_SCOPE_TYPE_USER_ENTERED_DOWNLEVEL_SCOPE = 0x00000200
+	}
+
+	[Flags]
+	public enum DSOP_SCOPE_FLAG
+	{
+		DSOP_SCOPE_FLAG_STARTING_SCOPE = 0x00000001,
+		DSOP_SCOPE_FLAG_WANT_PROVIDER_WINNT = 0x00000002,
+		DSOP_SCOPE_FLAG_WANT_PROVIDER_LDAP = 0x00000004,
+		DSOP_SCOPE_FLAG_WANT_PROVIDER_GC = 0x00000008,
+		DSOP_SCOPE_FLAG_WANT_SID_PATH = 0x00000010,
+		DSOP_SCOPE_FLAG_WANT_DOWNLEVEL_BUILTIN_PATH = 0x00000020,
+		DSOP_SCOPE_FLAG_DEFAULT_FILTER_USERS = 0x00000040,
+		DSOP_SCOPE_FLAG_DEFAULT_FILTER_GROUPS = 0x00000080,
+		DSOP_SCOPE_FLAG_DEFAULT_FILTER_COMPUTERS = 0x00000100,
+		DSOP_SCOPE_FLAG_DEFAULT_FILTER_CONTACTS = 0x00000200
+	}
+
+	[Flags]
+	public enum DSOP_UPLEVEL_FILTER_FLAGS
+	{
+		DSOP_FILTER_INCLUDE_ADVANCED_VIEW = 0x00000001,
+		DSOP_FILTER_USERS = 0x00000002,
+		DSOP_FILTER_BUILTIN_GROUPS = 0x00000004,
+		DSOP_FILTER_WELL_KNOWN_PRINCIPALS = 0x00000008,
+		DSOP_FILTER_UNIVERSAL_GROUPS_DL = 0x00000010,
+		DSOP_FILTER_UNIVERSAL_GROUPS_SE = 0x00000020,
+		DSOP_FILTER_GLOBAL_GROUPS_DL = 0x00000040,
+		DSOP_FILTER_GLOBAL_GROUPS_SE = 0x00000080,
+		DSOP_FILTER_DOMAIN_LOCAL_GROUPS_DL = 0x00000100,
+		DSOP_FILTER_DOMAIN_LOCAL_GROUPS_SE = 0x00000200,
+		DSOP_FILTER_CONTACTS = 0x00000400,
+		DSOP_FILTER_COMPUTERS = 0x00000800
+	}
+
+	/// <summary>
+	/// Uint base type because every value has the top bit set, which would overflow a signed int.
+	/// </summary>
+	[Flags]
+	public enum DSOP_DOWNLEVEL_FILTER_FLAGS : uint
+	{
+		/// <summary>
+		/// Each value keeps the high bit, marking these as downlevel filter flags; combining them
+		/// with OR keeps that bit.
+		/// </summary>
+		DSOP_DOWNLEVEL_FILTER_USERS = 0x80000001,
+		DSOP_DOWNLEVEL_FILTER_LOCAL_GROUPS = 0x80000002,
+		DSOP_DOWNLEVEL_FILTER_GLOBAL_GROUPS = 0x80000004,
+		DSOP_DOWNLEVEL_FILTER_COMPUTERS = 0x80000008,
+		DSOP_DOWNLEVEL_FILTER_WORLD = 0x80000010,
+		DSOP_DOWNLEVEL_FILTER_AUTHENTICATED_USER = 0x80000020,
+		DSOP_DOWNLEVEL_FILTER_ANONYMOUS = 0x80000040,
+		DSOP_DOWNLEVEL_FILTER_BATCH = 0x80000080,
+		DSOP_DOWNLEVEL_FILTER_CREATOR_OWNER = 0x80000100,
+		DSOP_DOWNLEVEL_FILTER_CREATOR_GROUP = 0x80000200,
+		DSOP_DOWNLEVEL_FILTER_DIALUP = 0x80000400,
+		DSOP_DOWNLEVEL_FILTER_INTERACTIVE = 0x80000800,
+		DSOP_DOWNLEVEL_FILTER_NETWORK = 0x80001000,
+		DSOP_DOWNLEVEL_FILTER_SERVICE = 0x80002000,
+		DSOP_DOWNLEVEL_FILTER_SYSTEM = 0x80004000,
+		DSOP_DOWNLEVEL_FILTER_EXCLUDE_BUILTIN_GROUPS = 0x80008000,
+		DSOP_DOWNLEVEL_FILTER_TERMINAL_SERVER = 0x80010000,
+		DSOP_DOWNLEVEL_FILTER_ALL_WELLKNOWN_SIDS = 0x80020000,
+		DSOP_DOWNLEVEL_FILTER_LOCAL_SERVICE = 0x80040000,
+		DSOP_DOWNLEVEL_FILTER_NETWORK_SERVICE = 0x80080000,
+		DSOP_DOWNLEVEL_FILTER_REMOTE_LOGON = 0x80100000
+	}
+
+	[Flags]
+	public enum DSOP_FLAG
+	{
+		DSOP_FLAG_MULTISELECT = 0x00000001,
+		DSOP_FLAG_SKIP_TARGET_COMPUTER_DC_CHECK = 0x00000002
+	}
+
+	internal struct DSOP_UPLEVEL_FILTER
+	{
+		public DSOP_UPLEVEL_FILTER_FLAGS flBothModes;
+		public DSOP_UPLEVEL_FILTER_FLAGS flMixedModeOnly;
+		public DSOP_UPLEVEL_FILTER_FLAGS flNativeModeOnly;
+	}
+
+	internal struct DSOP_FILTER_FLAGS
+	{
+		public DSOP_UPLEVEL_FILTER Uplevel;
+		public DSOP_DOWNLEVEL_FILTER_FLAGS flDownlevel;
+	}
+
+	internal struct DSOP_SCOPE_INIT_INFO
+	{
+		/// <summary>
+		/// Must be set to the marshalled size of this struct for each array entry.
+		/// </summary>
+		public int cbSize;  // sizeof(DSOP_SCOPE_INIT_INFO)
+
+		public DSOP_SCOPE_TYPE flType;
+
+		public DSOP_SCOPE_FLAG flScope;
+
+		public DSOP_FILTER_FLAGS FilterFlags;
+
+		public IntPtr pwzDcName; // optional, only used for mixed domain and non domain joined mode.
+
+		public IntPtr pwzADZPath;  // optional, only used for downlevel scopes, where path not constructable.
+
+		public IntPtr hr;
+	}
+
+	/// <summary>
+	/// Fixed offsets with a 4-byte step assume 32-bit pointers; in a 64-bit process the IntPtr
+	/// fields would overlap, so this layout matches only 32-bit callers.
+	/// </summary>
+	[StructLayout (LayoutKind.Explicit, CharSet=CharSet.Unicode)]
+	internal struct DS_SELECTION
+	{
+		[FieldOffset (0)]
+		public IntPtr pwzName;
+
+		[FieldOffset (4)]
+		public IntPtr pwzADsPath;
+
+		[FieldOffset (8)]
+		public IntPtr pwzClass;
+
+		[FieldOffset (12)]
+		public IntPtr pwzUPN;
+
+		[FieldOffset (16)]
+		public IntPtr pvarFetchedAttributes;
+
+		/// <summary>
+		/// Marshalled as a 4-byte unsigned value directly after the five pointer fields.
+		/// </summary>
+		[FieldOffset (20), MarshalAs (UnmanagedType.U4)]
+		public DSOP_SCOPE_TYPE flScopeType;
+	}
+
+	/// <summary>
+	/// Explicit offsets again assume a 4-byte pointer size for the selection entries.
+	/// </summary>
+	[StructLayout(LayoutKind.Explicit)]
+	internal struct DS_SELECTION_LIST
+	{
+		[FieldOffset (0)]
+		public uint cItems;
+
+		[FieldOffset (4)]
+		public uint cFetchedAttributes;
+
+		/// <summary>
+		/// Only the first entry is declared; later entries follow it in native memory and must be
+		/// read by offsetting from here, up to cItems.
+		/// </summary>
+		[FieldOffset (8)]
+		public DS_SELECTION aDsSelection;
+	}
+
+	#endregion
+}

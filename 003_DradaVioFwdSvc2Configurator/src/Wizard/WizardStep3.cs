@@ -1,0 +1,32 @@
+using DradaVio.FwdSvc2.Configurator.Config;
+
+namespace DradaVio.FwdSvc2.Configurator.Wizard
+{
+    /// <summary>
+    /// Collects watcher parameters
+    /// </summary>
+	public partial class WizardStep3: WizardStepControl
+	{
+		#region Properties...
+		#endregion
+		#region Construction and disposition...
+        /// <summary>
+        /// Initializes the class instance
+        /// </summary>
+        public WizardStep3()
+		{
+			InitializeComponent();
+		}
+		#endregion
+		#region Event handlers...
+		#endregion
+		#region Public interface...
+		#endregion
+		#region Data...
+		#endregion
+		#region Implementation...
+		#endregion
+		#region Auxillary functions...
+		#endregion
+	}
+}

@@ -1,0 +1,26 @@
+namespace DradaVio.FwdSvc2.StandardEditors.Filters
+{
+    using System;
+    using System.Windows.Forms;
+    using System.Windows.Forms.Design;
+    using System.Xml;
+    using DradaVio.FwdSvc2.CommonRuntime.Generic;
+    using DradaVio.FwdSvc2.StandardFilters;
+
+    internal class FilterItemCountEditor : FilterConfigEditorBase<itemCount>
+    {
+        public override bool Edit(string typeName, ref XmlElement configElement, System.ComponentModel.ITypeDescriptorContext context, IServiceProvider provider)
+        {
+            var rc = false;
+            var edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
+            using (var frm = new ItemCountForm()) {
+                frm.Config = Deserialize(configElement);
+                if (edSvc.ShowDialog(frm) == DialogResult.OK) {
+                    configElement = Serialize(frm.Config);
+                    rc = true;
+                }
+            }
+            return rc;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace DradaVio.FwdSvc2.StandardEditors.Notifications
+{
+	public sealed class InitValueAttribute : Attribute
+	{
+		public readonly string Value;
+		public InitValueAttribute(string value) { Value = value; }
+	}
+}
