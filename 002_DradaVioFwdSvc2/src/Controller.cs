@@ -43,7 +43,7 @@ namespace DradaVio.FwdSvc2
         /// Bound to the service name in InitializeComponent, and used for every status, start and
         /// stop call when not in console mode.
         /// </summary>
-        private ServiceController serviceController;
+        private System.ServiceProcess.ServiceController serviceController;
         /// <summary>
         /// Set once in the constructor to 15 seconds; it limits how long StartWatchers and
         /// StopWatchers wait for the service to reach its target status.
@@ -98,8 +98,8 @@ namespace DradaVio.FwdSvc2
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.serviceController = new System.ServiceProcess.ServiceController();
-            this.serviceController.ServiceName = "Folder Watchdog Service 2";
+            // The name is given to the constructor: Mono cannot set it afterwards.
+            this.serviceController = new System.ServiceProcess.ServiceController("Folder Watchdog Service 2");
         }
 #endregion
 
@@ -144,15 +144,29 @@ namespace DradaVio.FwdSvc2
             }
         }
 
+        /// <summary>
+        /// Folder of the service's own data, such as the NoEvent state of each watched item: the
+        /// folder of the config file.
+        /// </summary>
+        public static string GetDataPath()
+        {
+            return Path.GetDirectoryName(GetConfigFileName);
+        }
+
         public bool IsWatching
         {
             get
             {
-                // True in console mode when a current FwdSvcProcess exists; failing that, true
-                // only when the Windows service reports Running, so pending states such as
+                // True in console mode while the FwdSvcProcess watches; otherwise true only
+                // when the Windows service reports Running, so pending states such as
                 // StartPending count as not watching.
-                return (Program.ConsoleMode && FwdSvcProcess.CurrentProcess != null) ||
-                        serviceController.Status == ServiceControllerStatus.Running;;
+                if (Program.ConsoleMode)
+                {
+                    return FwdSvcProcess.CurrentProcess != null && FwdSvcProcess.CurrentProcess.IsWatching;
+                }
+                // The controller keeps the status it last read until it is refreshed.
+                serviceController.Refresh();
+                return serviceController.Status == ServiceControllerStatus.Running;
             }
 
         }

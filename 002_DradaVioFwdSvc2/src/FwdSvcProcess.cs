@@ -121,7 +121,7 @@ namespace DradaVio.FwdSvc2
                 {
                     Logger.Warn("Watch thread for item #{0} (zero-based) is started,", i);
 
-                    _threads.Add(new WatchThread(item, _stopEvent));
+                    _threads.Add(item.Mode == Config.Xml.watchMode.NoEvent ? new WatchNoChangesThread(item, _stopEvent) : new WatchThread(item, _stopEvent));
                 }
                 else
                 {
@@ -143,6 +143,14 @@ namespace DradaVio.FwdSvc2
 
                 Stop();
             }
+        }
+
+        /// <summary>
+        /// True from a Start that began watching until the next Stop.
+        /// </summary>
+        public bool IsWatching
+        {
+            get { return _threads != null; }
         }
 
         public void Stop()

@@ -46,12 +46,9 @@ namespace DradaVio.FwdSvc2
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.serviceController = new System.ServiceProcess.ServiceController();
+            // The name is given to the constructor: Mono cannot set it afterwards.
+            this.serviceController = new System.ServiceProcess.ServiceController("Folder Watchdog Service 2");
             this.fwdSvcConfig = new FwdSvcConfig(this.components);
-
-            // 'serviceController'
-            // 
-            this.serviceController.ServiceName = "Folder Watchdog Service 2";
 
             // 
             // 'FwdSvcServiceControllerService'

@@ -42,6 +42,8 @@ namespace DradaVio.FwdSvc2 {
             // types exist when clients connect.
             RemotingConfiguration.Configure(AppConfigPath, false);
             Logger.Info("Remoting configured.");
+            // The notifications ask the controller in-process for path checks and metadata.
+            CommonRuntime.ServiceController.Instance = new Controller();
 
             foreach(WellKnownServiceTypeEntry wktse in RemotingConfiguration.GetRegisteredWellKnownServiceTypes()) {
                 Logger.Info("Remotable: {0} {1} {2}", wktse.Mode, wktse.ObjectUri, wktse.ObjectType);

@@ -13,10 +13,10 @@ namespace DradaVio.FwdSvc2
     /// Owns one FileSystemWatcher and one worker thread per watched item; watcher events append to
     /// a shared batch, and the thread collects it every 250 ms.
     /// </summary>
-    internal sealed class WatchThread
+    internal class WatchThread
     {
         private readonly ManualResetEvent _stopEvent;
-        private readonly Thread _thread;
+        protected readonly Thread _thread;
         private readonly FileSystemWatcher _watcher;
         
         public readonly WatchedItem WatchedItem;
@@ -173,6 +173,32 @@ namespace DradaVio.FwdSvc2
             }
         }
 
+        /// <summary>
+        /// Runs the item's filters over the pending batch; the batch is handed on when entries are
+        /// left. Filters can remove every entry, and an empty batch is not passed to notifications.
+        /// </summary>
+        protected virtual bool ShouldNotify()
+        {
+            lock (_listLock)
+            {
+                if (_list == null)
+                    return false;
+                ApplyFiltersTo(_list);
+                return _list.Count > 0;
+            }
+        }
+
+        protected void ApplyFiltersTo(NotificationEntryList list)
+        {
+            if (WatchedItem.Filters != null)
+            {
+                foreach (DradaVio.FwdSvc2.CommonRuntime.Filter.IFilter filter in WatchedItem.Filters)
+                {
+                    filter.Process(list);
+                }
+            }
+        }
+
         private void ThreadWorker(object obj)
         {
             try
@@ -185,34 +211,20 @@ namespace DradaVio.FwdSvc2
                 while (!_stopEvent.WaitOne(0, false))
                 {
                     Thread.Sleep(250);
-                    NotificationEntryList list = null;
-                    // Read without the lock only as a quick check; the real hand-off happens below
-                    // under the lock.
-                    if (_list != null && _list.Count > 0)
+                    bool notify;
+                    NotificationEntryList list;
+                    lock (_listLock)
                     {
-                        Action<INotification> action = null;
-                        lock (_listLock)
-                        {
-                            list = _list;
-                            // Nulling the field gives the next event a fresh list, so the filters
-                            // and notifications here work on a batch that no other thread touches.
-                            _list = null;
-                        }
-                        if (WatchedItem.Filters != null)
-                        {
-                            foreach (DradaVio.FwdSvc2.CommonRuntime.Filter.IFilter filter in WatchedItem.Filters)
-                            {
-                                filter.Process(list);
-                            }
-                        }
-                        // Filters can remove every entry, and an empty batch is not passed to
-                        // notifications.
-                        if (list.Count > 0)
-                        {
-                            if (action == null)
-                                action = notification => notification.Process(list);
-                            WatchedItem.Notifications.ForEach(action);
-                        }
+                        notify = ShouldNotify();
+                        list = _list;
+                        // Nulling the field gives the next event a fresh list, so the filters
+                        // and notifications here work on a batch that no other thread touches.
+                        _list = null;
+                    }
+                    // Each notification filters its own copy of the batch.
+                    if (notify)
+                    {
+                        WatchedItem.Notifications.ForEach(notification => notification.Process(new NotificationEntryList(list)));
                     }
                 }
                 WatchedItem.Notifications.ForEach(notification => notification.Active = false);

@@ -21,7 +21,7 @@ namespace DradaVio.FwdSvc2.Util
         
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            return (destinationType == typeof(DradaVio.FwdSvc2.Config.Xml.masks[]));
+            return (destinationType == typeof(DradaVio.FwdSvc2.Config.Xml.masks));
         }
         
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
@@ -58,16 +58,16 @@ namespace DradaVio.FwdSvc2.Util
             foreach (IMask mask in masks)
             {
                 DradaVio.FwdSvc2.Config.Xml.mask msk = new DradaVio.FwdSvc2.Config.Xml.mask();
-                msk.action = mask.IsInclude ? action.INCLUDE : action.EXCLUDE;
+                msk.action = mask.IsInclude ? action.include : action.exclude;
                 // Exact type match, so a subclass of RegexMask falls into the wildcard branch.
                 if (mask.GetType() == typeof(RegexMask))
                 {
-                    msk.mode = actionType.RE;
+                    msk.mode = actionType.Regex;
                     msk.value = ((RegexMask)mask).Re.ToString();
                 }
                 else
                 {
-                    msk.mode = actionType.MASK;
+                    msk.mode = actionType.Wildcard;
                     msk.value = ((WildcardMask)mask).Wildcard;
                 }
                 list.Add(msk);

@@ -103,7 +103,11 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 
 		private void StartTimer()
 		{
-			_logTimer = new Timer(OnLogTimerElapsed, null, 500, Timeout.Infinite);
+			// One timer serves every batch; it re-arms itself after each run.
+			if (_logTimer == null)
+			{
+				_logTimer = new Timer(OnLogTimerElapsed, null, 500, Timeout.Infinite);
+			}
 		}
 
 		private NotificationEntryList _entries;
@@ -131,16 +135,16 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 							string template = null;
 							switch (entry.Action)
 							{
-								case Action.Create:
+								case Action.Created:
 									template = TemplateCreated;
 									break;
-								case Action.Change:
+								case Action.Changed:
 									template = TemplateChanged;
 									break;
-								case Action.Delete:
+								case Action.Deleted:
 									template = TemplateDeleted;
 									break;
-								case Action.Rename:
+								case Action.Renamed:
 									template = TemplateRenamed;
 									break;
 							}
@@ -148,6 +152,10 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 						}
 					}
 				}
+			}
+			catch (Exception ex)
+			{
+				Logger.Error(ex, "Log file {0} could not be written.", GetLogFileName());
 			}
 			finally
 			{

@@ -16,7 +16,6 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
     using DradaVio.FwdSvc2.CommonRuntime;
     using DradaVio.FwdSvc2.CommonRuntime.Filter;
     using DradaVio.FwdSvc2.CommonRuntime.Log;
-    using DradaVio.FwdSvc2.CommonRuntime.StorageMonitor.Event;
     using DradaVio.FwdSvc2.CommonRuntime.Notification;
     using DradaVio.FwdSvc2.Config.Xml;
     using DradaVio.FwdSvc2.CommonRuntime.Util;

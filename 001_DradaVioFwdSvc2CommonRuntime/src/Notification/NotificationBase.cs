@@ -2,15 +2,14 @@ using System;
 using System.Collections.Generic;
 using DradaVio.FwdSvc2.CommonRuntime.Filter;
 using DradaVio.FwdSvc2.CommonRuntime.Notification;
-using DradaVio.FwdSvc2.Filter;
 
-namespace DradaVio.FwdSvc2.Notification
+namespace DradaVio.FwdSvc2.CommonRuntime.Notification
 {
     /// <summary>
     /// Base for notification handlers: runs its own filters over a batch and turns start/stop into
     /// an Active flag.
     /// </summary>
-    internal abstract class NotificationBase : INotification
+    public abstract class NotificationBase : INotification
     {
         protected readonly FilterList Filters;
         protected bool _active;

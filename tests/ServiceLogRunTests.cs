@@ -1,0 +1,75 @@
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace DradaVio.FwdSvc2.Tests
+{
+	/// <summary>
+	/// The service in console mode writes file events through its masks to a Log notification.
+	/// </summary>
+	public class ServiceLogRunTests
+	{
+		private const string Config = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<fwdsvc xmlns=""http://mirazo.com/fwdsvc2/ServiceConfig.xsd"">
+  <watchedItems>
+    <watchedItem label=""Inbox"" path=""{0}"">
+      <notifyFilter>fileName</notifyFilter>
+      <notifyFilter>lastWrite</notifyFilter>
+      <masks>
+        <mask action=""include"" mode=""Wildcard"" value=""*.txt"" />
+        <mask action=""exclude"" mode=""Regex"" value=""^tmp"" />
+      </masks>
+      <notifications>
+        <notification type=""DradaVio.FwdSvc2.StandardNotifications.LogNotification, StandardNotifications"">
+          <log xmlns=""http://mirazo.com/fwdsvc2/NotificationConfigLog.xsd"" enabled=""true"" logFolder=""{1}"" logPrefix=""events"" />
+        </notification>
+      </notifications>
+    </watchedItem>
+  </watchedItems>
+</fwdsvc>";
+
+		[Fact]
+		public void FileEventsThroughMasksReachTheLogFile()
+		{
+			string watched = ServiceRun.NewFolder();
+			string logs = ServiceRun.NewFolder();
+			using (var run = new ServiceRun(string.Format(Config, watched, logs)))
+			{
+				Assert.True(run.WaitFor("Started thread", 10000), run.Output);
+				File.WriteAllText(Path.Combine(watched, "a.txt"), "one");
+				Thread.Sleep(400);
+				ServiceRun.Rename(Path.Combine(watched, "a.txt"), Path.Combine(watched, "b.txt"));
+				Thread.Sleep(400);
+				ServiceRun.Rename(Path.Combine(watched, "b.txt"), Path.Combine(watched, "b.dat"));
+				File.WriteAllText(Path.Combine(watched, "c.dat"), "excluded by the wildcard");
+				File.WriteAllText(Path.Combine(watched, "tmp1.txt"), "excluded by the regex");
+				File.WriteAllText(Path.Combine(watched, "d.txt"), "deleted");
+				Thread.Sleep(400);
+				File.Delete(Path.Combine(watched, "d.txt"));
+				Thread.Sleep(1500);
+				run.Stop();
+			}
+			string[] files = Directory.GetFiles(logs, "events*.log");
+			Assert.Single(files);
+			Assert.Matches(@"events\d{8}\.log$", files[0]);
+			string[] lines = File.ReadAllLines(files[0]);
+			string prefix = "\tInbox\t" + watched + "\t";
+			Assert.Contains(lines, l => l.EndsWith("\tcreated" + prefix + "a.txt"));
+			Assert.Contains(lines, l => l.EndsWith("\trenamed" + prefix + "b.txt\ta.txt"));
+			Assert.Contains(lines, l => l.EndsWith("\trenamed" + prefix + "b.dat\tb.txt"));
+			Assert.Contains(lines, l => l.EndsWith("\tdeleted" + prefix + "d.txt"));
+			Assert.DoesNotContain(lines, l => l.Contains("c.dat") || l.Contains("tmp1.txt"));
+			Assert.Matches(@"^\d{4}-\d\d-\d\d\t\d\d:\d\d:\d\d\t", lines.Last());
+		}
+
+		[Fact]
+		public void WithoutConfigFileNoFolderIsWatched()
+		{
+			using (var run = new ServiceRun(null))
+			{
+				Assert.True(run.WaitFor("No folders to be watched are configured", 5000), run.Output);
+			}
+		}
+	}
+}
