@@ -18,7 +18,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 				switch (entry.Action)
 				{
 					case Action.Created:
-					case Action.Modified:
+					case Action.Changed:
 					case Action.Renamed:
 						UpdateTimeStamp(entry);
 						break;

@@ -33,8 +33,8 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 			using (System.Xml.XmlNodeReader xnr = new System.Xml.XmlNodeReader(configElement))
 			{
-				XmlSerializer<Config.Xml.changeCount> xs = new XmlSerializer<Config.Xml.changeCount>();
-				Config.Xml.changeCount count = xs.Deserialize(xnr);
+				XmlSerializer<changeCount> xs = new XmlSerializer<changeCount>();
+				changeCount count = xs.Deserialize(xnr);
 				if (count != null)
 				{
 					_count = count.count;
@@ -80,13 +80,13 @@ namespace DradaVio.FwdSvc2.StandardFilters
 			{
 				filter cf = new filter();
 				cf.type = String.Format("{0}, {1}", item.GetType().FullName, item.GetType().Assembly.GetName().Name);
-				Config.Xml.changeCount cc = new Config.Xml.changeCount();
+				changeCount cc = new changeCount();
 				cc.count = item._count;
 				cc.timeFrame = new DateTime(1, 1, 1, item._timeFrame.Hours, item._timeFrame.Minutes, item._timeFrame.Seconds, DateTimeKind.Utc);
 
 				using (MemoryStream ms = new MemoryStream())
 				{
-					XmlSerializer<Config.Xml.changeCount> xs = new XmlSerializer<Config.Xml.changeCount>();
+					XmlSerializer<changeCount> xs = new XmlSerializer<changeCount>();
 					xs.Serialize(ms, cc);
 					ms.Position = 0;
 					System.Xml.XmlDocument d = new System.Xml.XmlDocument();

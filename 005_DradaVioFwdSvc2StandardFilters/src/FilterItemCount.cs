@@ -34,8 +34,8 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 			using (System.Xml.XmlNodeReader xnr = new System.Xml.XmlNodeReader(configElement))
 			{
-				XmlSerializer<Config.Xml.itemCount> xs = new XmlSerializer<Config.Xml.itemCount>();
-				Config.Xml.itemCount count = xs.Deserialize(xnr);
+				XmlSerializer<itemCount> xs = new XmlSerializer<itemCount>();
+				itemCount count = xs.Deserialize(xnr);
 				if (count != null)
 				{
 					_count = count.count;
@@ -168,7 +168,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 			{
 				filter cf = new filter();
 				cf.type = String.Format("{0}, {1}", item.GetType().FullName, item.GetType().Assembly.GetName().Name);
-                Config.Xml.itemCount cc = new Config.Xml.itemCount();
+                itemCount cc = new itemCount();
 				cc.count = item._count;
                 cc.includeFiles = item._includeFiles;
                 cc.includeFolder = item._includeFolders;
@@ -177,7 +177,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 				using (MemoryStream ms = new MemoryStream())
 				{
-					XmlSerializer<Config.Xml.itemCount> xs = new XmlSerializer<Config.Xml.itemCount>();
+					XmlSerializer<itemCount> xs = new XmlSerializer<itemCount>();
 					xs.Serialize(ms, cc);
 					ms.Position = 0;
 					System.Xml.XmlDocument d = new System.Xml.XmlDocument();

@@ -32,8 +32,8 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 			using (System.Xml.XmlNodeReader xnr = new System.Xml.XmlNodeReader(configElement))
 			{
-				XmlSerializer<Config.Xml.reName> xs = new XmlSerializer<Config.Xml.reName>();
-				Config.Xml.reName ren = xs.Deserialize(xnr);
+				XmlSerializer<reName> xs = new XmlSerializer<reName>();
+				reName ren = xs.Deserialize(xnr);
 				if (ren != null && ren.match != null)
 				{
 					_match = Uri.UnescapeDataString(ren.match);
@@ -55,7 +55,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 				switch (entry.Action)
 				{
 					case Action.Created:
-					case Action.Modified:
+					case Action.Changed:
 					case Action.Renamed:
 						Process(entry);
 						break;
@@ -80,13 +80,13 @@ namespace DradaVio.FwdSvc2.StandardFilters
 				cf.type = String.Format("{0}, {1}", item.GetType().FullName, item.GetType().Assembly.GetName().Name);
 				if (item._match != null)
 				{
-					Config.Xml.reName ren = new Config.Xml.reName();
+					reName ren = new reName();
 					ren.match = Uri.EscapeDataString(item._match);
 					ren.replace = Uri.EscapeDataString(item._replace ?? String.Empty);
 
 					using (MemoryStream ms = new MemoryStream())
 					{
-						XmlSerializer<Config.Xml.reName> xs = new XmlSerializer<Config.Xml.reName>();
+						XmlSerializer<reName> xs = new XmlSerializer<reName>();
 						xs.Serialize(ms, ren);
 						ms.Position = 0;
 						System.Xml.XmlDocument d = new System.Xml.XmlDocument();

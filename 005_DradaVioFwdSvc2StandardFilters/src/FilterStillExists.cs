@@ -54,7 +54,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 				switch (entry.Action)
 				{
 					case Action.Created:
-					case Action.Modified:
+					case Action.Changed:
                     case Action.Renamed:
                         Process(entry);
 						break;
@@ -164,14 +164,14 @@ namespace DradaVio.FwdSvc2.StandardFilters
 				cf.type = String.Format("{0}, {1}", item.GetType().FullName, item.GetType().Assembly.GetName().Name);
                 if (item._interval != null)
                 {
-                    Config.Xml.stillExists mt = new Config.Xml.stillExists();
+                    stillExists mt = new stillExists();
                     mt.ttl = new interval();
                     mt.ttl.value = item._interval.Value;
                     mt.ttl.unit = item._interval.Unit;
 
                     using (MemoryStream ms = new MemoryStream())
                     {
-                        XmlSerializer<Config.Xml.stillExists> xs = new XmlSerializer<Config.Xml.stillExists>();
+                        XmlSerializer<stillExists> xs = new XmlSerializer<stillExists>();
                         xs.Serialize(ms, mt);
                         ms.Position = 0;
                         System.Xml.XmlDocument d = new System.Xml.XmlDocument();

@@ -274,10 +274,10 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 						switch (cm.mode)
 						{
-							case actionType.Regex:
+							case actionType.regex:
 								m = new RegexMask(cm.value);
 								break;
-							case actionType.Wildcard:
+							case actionType.wildcard:
 								m = new WildcardMask(cm.value);
 								break;
 							default:
@@ -408,7 +408,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 					var masks = new List<mask>();
 					foreach (var x in item._masks)
 					{
-						var m = new mask {mode = x.GetType() == typeof (WildcardMask) ? actionType.Wildcard : actionType.Regex, value = x.ToString()};
+						var m = new mask {mode = x.GetType() == typeof (WildcardMask) ? actionType.wildcard : actionType.regex, value = x.ToString()};
 						masks.Add(m);
 					}
 					downloadCompleted.mask = masks.ToArray();
