@@ -184,6 +184,16 @@ namespace DradaVio.FwdSvc2
 
                 _threads = null;
 
+                // Filters and notifications holding timers end with the watch; the next Start
+                // reads the configuration anew.
+                foreach (Config.WatchedItem item in _config.Items)
+                {
+                    if (item.Filters != null)
+                        item.Filters.ForEach(filter => { IDisposable d = filter as IDisposable; if (d != null) d.Dispose(); });
+                    item.Notifications.ForEach(notification => { IDisposable d = notification as IDisposable; if (d != null) d.Dispose(); });
+                }
+                FwdSvcConfig.Reset();
+
                 Logger.Info("Watch threads are stopped.");
 
                 Logger.Info("Watch stopped.");

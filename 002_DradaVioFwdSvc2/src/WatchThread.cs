@@ -110,6 +110,25 @@ namespace DradaVio.FwdSvc2
                         {
                             entry.FileOrFolder = FileOrFolder.File;
                             entry.FileSize = fi.Length;
+                            // Items with lock monitoring tell locked from unlocked files: a file
+                            // that cannot be opened for exclusive use is locked.
+                            if (WatchedItem.LockMonitor)
+                            {
+                                try
+                                {
+                                    using (new FileStream(e.FullPath, FileMode.Open, FileAccess.Read, FileShare.None))
+                                    {
+                                    }
+                                    entry.Locked = LockState.Unlocked;
+                                }
+                                catch (IOException)
+                                {
+                                    entry.Locked = LockState.Locked;
+                                }
+                                catch (UnauthorizedAccessException)
+                                {
+                                }
+                            }
                         }
                         try
                         {
@@ -176,13 +195,15 @@ namespace DradaVio.FwdSvc2
         /// <summary>
         /// Runs the item's filters over the pending batch; the batch is handed on when entries are
         /// left. Filters can remove every entry, and an empty batch is not passed to notifications.
+        /// With no new events the filters still run on an empty batch, so entries they hold back
+        /// (still exists, change count, download completed) are released on time.
         /// </summary>
         protected virtual bool ShouldNotify()
         {
             lock (_listLock)
             {
                 if (_list == null)
-                    return false;
+                    _list = new NotificationEntryList();
                 ApplyFiltersTo(_list);
                 return _list.Count > 0;
             }

@@ -104,7 +104,8 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 		public void Dispose()
 		{
-			_timer.Dispose();
+			if (_timer != null)
+				_timer.Dispose();
 		}
 
 		#endregion

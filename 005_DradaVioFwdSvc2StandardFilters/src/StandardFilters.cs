@@ -359,7 +359,8 @@ namespace DradaVio.FwdSvc2.StandardFilters
 				}
 			}
 
-			if (!allWereHit)
+			// The last entry of a batch can complete the set, so the state is read after the loop.
+			if (!AllWereHit)
 			{
 				_postponed.AddRange(entries);
 				entries.Clear();

@@ -9,7 +9,7 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Notification
     /// Base for notification handlers: runs its own filters over a batch and turns start/stop into
     /// an Active flag.
     /// </summary>
-    public abstract class NotificationBase : INotification
+    public abstract class NotificationBase : INotification, IDisposable
     {
         protected readonly FilterList Filters;
         protected bool _active;
@@ -74,5 +74,21 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Notification
             return null;
         }
         #endregion
+
+        /// <summary>
+        /// Disposes the filters that hold timers or other resources.
+        /// </summary>
+        public virtual void Dispose()
+        {
+            if (Filters != null)
+            {
+                foreach (IFilter filter in Filters)
+                {
+                    IDisposable disposable = filter as IDisposable;
+                    if (disposable != null)
+                        disposable.Dispose();
+                }
+            }
+        }
     }
 }

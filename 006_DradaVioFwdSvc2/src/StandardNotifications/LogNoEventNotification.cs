@@ -135,9 +135,10 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 				{
 					string datePart = file.Name.Substring(LogFileNamePrefix.Length,
 						file.Name.Length - LogFileNamePrefix.Length - LogFileNameSuffix.Length);
-					if (datePart.Length == 8)
+					// Other files may match the name pattern; only names with a date count.
+DateTime checkDate;
+if (datePart.Length == 8 && DateTime.TryParseExact(datePart, "yyyyMMdd", null, DateTimeStyles.None, out checkDate))
 					{
-						DateTime checkDate = DateTime.ParseExact(datePart, "yyyyMMdd", null);
 						TimeSpan iTS = _logCleanupTimestamp.Date - checkDate.Date;
 						if (iTS.Days > KeepDays)
 						{

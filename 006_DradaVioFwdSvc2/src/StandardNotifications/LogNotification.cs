@@ -125,9 +125,15 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 					_entries = null;
 				}
 
-				if (entries != null && entries.Count > 0)
+				// The filters run here, also with nothing buffered, so entries they hold back are
+				// released on time.
+				if (entries == null)
 				{
-					base.Process(entries);
+					entries = new NotificationEntryList();
+				}
+				base.Process(entries);
+				if (entries.Count > 0)
+				{
 					using (StreamWriter iWriter = new StreamWriter(GetLogFileName(), true, Encoding.Default, 32768))
 					{
 						foreach (NotificationEntry entry in entries)
@@ -234,9 +240,10 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 				{
 					string datePart = file.Name.Substring(LogFileNamePrefix.Length,
 						file.Name.Length - LogFileNamePrefix.Length - LogFileNameSuffix.Length);
-					if (datePart.Length == 8)
+					// Other files may match the name pattern; only names with a date count.
+DateTime checkDate;
+if (datePart.Length == 8 && DateTime.TryParseExact(datePart, "yyyyMMdd", null, DateTimeStyles.None, out checkDate))
 					{
-						DateTime checkDate = DateTime.ParseExact(datePart, "yyyyMMdd", null);
 						TimeSpan iTS = _logCleanupTimestamp.Date - checkDate.Date;
 						if (iTS.Days > KeepDays)
 						{

@@ -141,8 +141,6 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
         }
 
         public override void Process(NotificationEntryList entries) {
-            base.Process(entries);
-
             const string LOGMSG = "Entries count={0}";
             Logger.Info(LOGMSG, entries.Count);
 
@@ -204,8 +202,12 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                 _entries = null;
             }
 
-            if (entries != null && entries.Count > 0) {
-                base.Process(entries);
+            // The filters run here, once per send, also with nothing buffered, so entries they
+            // hold back are released on time.
+            if (entries == null)
+                entries = new NotificationEntryList();
+            base.Process(entries);
+            if (entries.Count > 0) {
                 const string LOGMSG = "Ready to send: Count={0}";
                 Logger.Info(LOGMSG, entries.Count);
                 try {
@@ -305,8 +307,14 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                 SmtpClient client = new SmtpClient(SmtpHost, SmtpPort);
                 client.EnableSsl = EnableSsl;
                 client.Timeout = 180000;
-                if (Credentials == null)
-                    client.UseDefaultCredentials = true;
+                if (Credentials == null) {
+                    // Mono has no default credentials; there the mail goes without logon.
+                    try {
+                        client.UseDefaultCredentials = true;
+                    }
+                    catch (NotImplementedException) {
+                    }
+                }
                 else
                     client.Credentials = Credentials;
                 const string LOGMSG1 = "Credentials are set to {0}";
@@ -434,9 +442,9 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
         internal static int DefaultPort {
             get {
                 if (s_port == -1) {
-                    //Get private System.Net.Mail.SmtpTransport.DefaultPort
+                    //Get private System.Net.Mail.SmtpTransport.DefaultPort; Mono has no such type, so 25
                     Type smtpTransport = typeof(SmtpClient).Assembly.GetType("System.Net.Mail.SmtpTransport");
-                    s_port = (int)smtpTransport.GetField("DefaultPort", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                    s_port = smtpTransport == null ? 25 : (int)smtpTransport.GetField("DefaultPort", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 }
                 return s_port;
             }

@@ -66,9 +66,9 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
         }
 
         public override void Process(NotificationEntryList entries) {
-            base.Process(entries);
             Logger.Info("Entries count={0}", entries.Count);
-            if (entries.Count > 0) {
+            // Only an enabled notification has a timer that takes the entries away.
+            if (Enabled && entries.Count > 0) {
                 lock (_entriesLock) {
                     if (_entries == null) {
                         _entries = new NotificationEntryList();
@@ -92,13 +92,19 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                 entries = _entries;
                 _entries = null;
             }
-            if ((entries != null) && (entries.Count > 0)) {
-                base.Process(entries);
+            // The filters run here, once per spawn interval, also with nothing buffered, so
+            // entries they hold back are released on time.
+            if (entries == null) {
+                entries = new NotificationEntryList();
+            }
+            base.Process(entries);
+            if (entries.Count > 0) {
                 String tempLogFile = null;
                 try {
                     String traceFolder = TraceFolder;
                     if (traceFolder.Contains("%")) {
-                        traceFolder = Environment.ExpandEnvironmentVariables(traceFolder);
+                        // TEMP is not set on every system; the default %TEMP% is the temp path.
+                        traceFolder = Environment.ExpandEnvironmentVariables(traceFolder.Replace("%TEMP%", Path.GetTempPath()));
                     }
                     tempLogFile = Path.Combine(
                         traceFolder,
@@ -136,14 +142,18 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                             timerStarted = true;
                             StartTimer();
                         }
+                        // The output is read before waiting, or a full pipe would block the module.
+                        var spawnErrTask = spawn.StandardError.ReadToEndAsync();
+                        String spawnOut = spawn.StandardOutput.ReadToEnd();
+                        String spawnErr = spawnErrTask.Result;
                         spawn.WaitForExit();
                         Int32 exitCode = spawn.ExitCode;
-                        String spawnOut = spawn.StandardOutput.ReadToEnd();
-                        String spawnErr = spawn.StandardError.ReadToEnd();
                         Logger.Info("Error code: {0}", exitCode);
                         Logger.Info("Stdout: {0}", spawnOut);
                         Logger.Info("Stderr: {0}", spawnErr);
                     }
+                } catch (Exception exc) {
+                    Logger.Error(exc, "Error spawning {0}", Module);
                 } finally {
                     if (tempLogFile != null) {
                         File.Delete(tempLogFile);
