@@ -13,7 +13,7 @@
           <xsl:text>)</xsl:text>
         </p>
         <table border="1">
-          <tr><th>Time</th><th>Action</th><th>Name</th><th>Old name</th><th>Size</th></tr>
+          <tr><th>Time</th><th>Action</th><th>Name</th><th>Old name</th><th>Size</th><th>Details</th></tr>
           <xsl:for-each select="NotificationEntry">
             <tr>
               <td><xsl:value-of select="TimeStamp" /></td>
@@ -21,6 +21,11 @@
               <td><xsl:value-of select="Name" /></td>
               <td><xsl:value-of select="OldName" /></td>
               <td><xsl:value-of select="FileSize" /></td>
+              <td>
+                <xsl:for-each select="CustomData/CustomData">
+                  <xsl:value-of select="@Name" />=<xsl:value-of select="@Value" /><br />
+                </xsl:for-each>
+              </td>
             </tr>
           </xsl:for-each>
         </table>
