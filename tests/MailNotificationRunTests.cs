@@ -1,0 +1,73 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+namespace DradaVio.FwdSvc2.Tests
+{
+	/// <summary>
+	/// The service mails file events, formatted by the default XSLT templates, to a real SMTP
+	/// server (aiosmtpd) on a free loopback port.
+	/// </summary>
+	public class MailNotificationRunTests
+	{
+		private const string Config = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<fwdsvc xmlns=""http://mirazo.com/fwdsvc2/ServiceConfig.xsd"">
+  <watchedItems>
+    <watchedItem label=""Outbox"" path=""{0}"">
+      <notifications>
+        <notification type=""DradaVio.FwdSvc2.StandardNotifications.MailNotification, StandardNotifications"">
+          <mail xmlns=""http://mirazo.com/fwdsvc2/NotificationConfigMail.xsd"" smtpHost=""127.0.0.1:{1}"" sendInterval=""00:00:01""
+                subjectXslFileName=""SampleMailSubject.xslt"" bodyXslFileName=""SampleMailBody.xslt"">
+            <from xmlns="""" address=""fwdsvc@localhost"" />
+            <to xmlns="""" address=""admin@localhost"" />
+          </mail>
+          <filters>
+            <filter type=""DradaVio.FwdSvc2.StandardFilters.FilterCreatedOnly, StandardFilters"" />
+          </filters>
+        </notification>
+      </notifications>
+    </watchedItem>
+  </watchedItems>
+</fwdsvc>";
+
+		[Fact]
+		public void CreatedFilesArriveByMail()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			var received = new StringBuilder();
+			var smtp = new Process { StartInfo = new ProcessStartInfo(File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port) { UseShellExecute = false, RedirectStandardOutput = true } };
+			smtp.OutputDataReceived += (s, e) => { lock (received) received.AppendLine(e.Data); };
+			smtp.Start();
+			smtp.BeginOutputReadLine();
+			try
+			{
+				string watched = ServiceRun.NewFolder();
+				using (var run = new ServiceRun(string.Format(Config, watched, port)))
+				{
+					Assert.True(run.WaitFor("Started thread", 10000), run.Output);
+					File.WriteAllText(Path.Combine(watched, "report.txt"), "one");
+					Assert.True(run.WaitFor("Notification is sent: Count=1", 10000), run.Output);
+				}
+				Thread.Sleep(500);
+				string mail;
+				lock (received) mail = received.ToString();
+				Assert.Contains("Subject: Folder Watchdog Service 2: 1 event(s) in Outbox", mail);
+				Assert.Contains("<td>Created</td><td>report.txt</td>", mail);
+				Assert.DoesNotContain("<td>Changed</td>", mail);
+			}
+			finally
+			{
+				smtp.Kill();
+				smtp.WaitForExit();
+			}
+		}
+	}
+}
