@@ -24,7 +24,7 @@ namespace DradaVio.FwdSvc2.Tests
     </watchedItem>";
 
 		[Fact]
-		public void OnlySchedulePeriodsWithoutEventsAreLogged()
+		public void PeriodsWithoutEventsAreLogged()
 		{
 			if (DateTime.Now.AddSeconds(30).Date != DateTime.Now.Date)
 			{
@@ -54,7 +54,8 @@ namespace DradaVio.FwdSvc2.Tests
 			Assert.All(lines("quiet"), l => Assert.EndsWith("no events in quiet", l));
 			// Only the start, before the first write, may be a period without events.
 			Assert.True(lines("busy").Length <= 1, string.Join("\n", lines("busy")));
-			Assert.Empty(lines("opening"));
+			// The time before the window opened had no events either.
+			Assert.Single(lines("opening"));
 		}
 	}
 }

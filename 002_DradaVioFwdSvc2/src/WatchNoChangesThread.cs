@@ -90,9 +90,7 @@ namespace DradaVio.FwdSvc2 {
             Save();
             if (_currentInterval != _previousInterval) {
                 Logger.Info("{0}: Interval changed: {1} => {2}", _thread.ManagedThreadId, _previousInterval, _currentInterval);
-                // Only a period of the schedule is reported, not the time outside its windows
-                // (uint.MaxValue) or a disabled schedule (ulong.MaxValue).
-                bool result = _shouldNotify && (uint)_previousInterval != uint.MaxValue;
+                bool result = _shouldNotify;
                 _shouldNotify = true;
                 _previousInterval = _currentInterval;
                 lock (_listLock) {
