@@ -8,7 +8,6 @@ using System.Xml;
 using DradaVio.FwdSvc2.CommonRuntime;
 using DradaVio.FwdSvc2.CommonRuntime.Registration;
 using DradaVio.FwdSvc2.CommonRuntime.Log;
-using DradaVio.FwdSvc2.Configurator.NotificationEditor;
 using DradaVio.FwdSvc2.Configurator.Config;
 
 namespace DradaVio.FwdSvc2.Configurator
@@ -55,13 +54,10 @@ namespace DradaVio.FwdSvc2.Configurator
 					dlg.Context = context;
 					result = dlg.ShowDialog (this.MainForm);
 				}
-
-				// Runs only on a normal return; if the dialog throws, the timer stays disabled
-				// while the finally still restores the cursor.
-				this.MainForm.tmControlStatus.Enabled = true;
 			}
 			finally
 			{
+				this.MainForm.tmControlStatus.Enabled = true;
 				this.MainForm.Cursor = Cursors.Default;
 			}
 
@@ -174,12 +170,9 @@ namespace DradaVio.FwdSvc2.Configurator
 				return;
 			}
 
-			// Conversion runs outside the try, so a converter failure propagates to the caller
-			// instead of showing in the dialog.
-			config = (FwdSvc2.Config.Xml.fwdsvc)TypeDescriptor.GetConverter(typeof(WatchedItemCollection)).ConvertTo(MainForm._collection, typeof(FwdSvc2.Config.Xml.fwdsvc));
-
 			try
 			{
+				config = (FwdSvc2.Config.Xml.fwdsvc)TypeDescriptor.GetConverter(typeof(WatchedItemCollection)).ConvertTo(MainForm._collection, typeof(FwdSvc2.Config.Xml.fwdsvc));
 				IServiceController scSC = (IServiceController)Activator.GetObject (typeof(IServiceController), ControllerUrl);
 				scSC.SetServiceConfiguration (config);
 				e.Cancel = true;

@@ -21,9 +21,9 @@ namespace DradaVio.FwdSvc2.Configurator
 		    get { return ConfigurationElementCollectionType.BasicMap; }
 	    }
 
-	    public FilterConfigurationElement this[int index]
+	    public NotificationConfigurationElement this[int index]
         {
-            get { return (FilterConfigurationElement)BaseGet(index); }
+            get { return (NotificationConfigurationElement)BaseGet(index); }
         }
 
 	    protected override ConfigurationElement CreateNewElement()
@@ -39,7 +39,7 @@ namespace DradaVio.FwdSvc2.Configurator
 	        return e.Type;
         }
 
-	    public void Add( FilterConfigurationElement filter )
+	    public void Add( NotificationConfigurationElement filter )
         {
             BaseAdd( filter, false );
         }

@@ -7,7 +7,6 @@ using DradaVio.FwdSvc2.Configurator.Config;
 using System.ComponentModel;
 using DradaVio.FwdSvc2.Configurator.Generic;
 using System.Xml.Schema;
-using DradaVio.FwdSvc2.Configurator.NotificationEditor;
 
 namespace DradaVio.FwdSvc2.Configurator.Attribute
 {

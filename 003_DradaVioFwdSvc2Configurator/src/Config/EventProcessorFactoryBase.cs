@@ -28,7 +28,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 			FwdSvc2ConfigurationSection cfg = FwdSvc2ConfigurationSection.GetSection;
 
 			// When the section is absent, the lists stay empty and every lookup returns null.
-			if ((cfg != null) && (cfg.Filters != null))
+			if ((cfg != null) && (GetConfigElements() != null))
 			{
 				string display;
 				string descr;

@@ -8,8 +8,10 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using DradaVio.FwdSvc2.Configurator.Attribute;
+using DisplayInListEditorAttribute = DradaVio.FwdSvc2.CommonRuntime.Gui.DisplayInListEditorAttribute;
 using DradaVio.FwdSvc2.Configurator.Generic;
 using Xml = DradaVio.FwdSvc2.Config.Xml;
 
@@ -26,6 +28,12 @@ namespace DradaVio.FwdSvc2.Configurator.Config
         /// constructor before any instance exists.
         /// </summary>
         private static readonly char[] _invalidWildcardChars;
+        /// <summary>
+        /// The characters Windows forbids in file names (Path.GetInvalidFileNameChars on Windows;
+        /// on Linux it lists only NUL and '/').
+        /// </summary>
+        private static readonly char[] _invalidFileNameChars =
+            "\"<>|:*?\\/".ToCharArray().Concat(Enumerable.Range(0, 32).Select(i => (char)i)).ToArray();
         private MaskAction _action;
         private MaskMode _mode;
         private string _value;
@@ -34,9 +42,9 @@ namespace DradaVio.FwdSvc2.Configurator.Config
         {
             // The array is two shorter than the invalid file-name list because the loop drops
             // exactly '*' and '?', which remain legal as wildcards.
-            _invalidWildcardChars = new char[Path.GetInvalidFileNameChars().Length - 2];
+            _invalidWildcardChars = new char[_invalidFileNameChars.Length - 2];
             var index = 0;
-            foreach (var ch in Path.GetInvalidFileNameChars())
+            foreach (var ch in _invalidFileNameChars)
             {
                 switch (ch)
                 {

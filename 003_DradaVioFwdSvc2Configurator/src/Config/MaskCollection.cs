@@ -66,7 +66,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 			public override bool GetPropertiesSupported(ITypeDescriptorContext context)
 			{ return true; }
 
-			public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
+			public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, System.Attribute[] attributes)
 			{
 				MaskCollection masks = (MaskCollection)value;
 
@@ -94,7 +94,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 				/// counts from one, e.g. "Mask #1".
 				/// </summary>
 				public MaskCollectionItemPropertyDescriptor(int index)
-					: base(typeof (MaskCollection), "[" + index + "]", typeof (mask), null)
+					: base(typeof (MaskCollection), "[" + index + "]", typeof (Mask), null)
 				{
 					_index = index;
 				}

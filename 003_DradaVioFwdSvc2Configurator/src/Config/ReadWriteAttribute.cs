@@ -11,7 +11,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 	/// If TypeConverter.ReadOnly changed, value of IsReadOnly of this attribute change 
 	/// provide it returns its opposite value 
 	/// </summary>
-	public class ReadWriteAttribute : Attribute
+	public class ReadWriteAttribute : System.Attribute
 	{
 		readonly bool _defaultReadOnly;
 

@@ -44,7 +44,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 				ReadWriteAttribute readOnly = new ReadWriteAttribute( false ); // property that are readonly when cfg.ReadOnly is false
 				ReadWriteAttribute readWrite = new ReadWriteAttribute( true ); // property that are readonly when cfg.ReadOnly is true
 
-				PropertyDescriptorCollection pdc = eoc.GetProperties( context, value, attributes );
+				PropertyDescriptorCollection pdc = eoc.GetProperties( context, cfg, attributes );
 				foreach (PropertyDescriptor pd in pdc)
 				{
 					PropertyDescriptor p;

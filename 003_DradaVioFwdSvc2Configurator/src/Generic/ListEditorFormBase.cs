@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using DradaVio.FwdSvc2.Configurator.Attribute;
+using DisplayInListEditorAttribute = DradaVio.FwdSvc2.CommonRuntime.Gui.DisplayInListEditorAttribute;
 
 namespace DradaVio.FwdSvc2.Configurator.Generic
 {
@@ -92,14 +93,10 @@ namespace DradaVio.FwdSvc2.Configurator.Generic
             btnDown.Image = GetButtonImageFromSystemDesign("downButton");
         }
 
-        /// <summary>
-        /// This overload assigns the list directly without cloning or binding, so the grid stays
-        /// empty until List is set.
-        /// </summary>
         public ListEditorFormBase(ListWithDataErrorInfo<T> list)
             : this()
         {
-            _list = list;
+            List = list;
         }
 
         public ListEditorFormBase(string caption, string listLabel, string propertyGridLabel)
@@ -497,14 +494,12 @@ namespace DradaVio.FwdSvc2.Configurator.Generic
         }
 
         /// <summary>
-        /// Reuses the arrow images from the design-time CollectionEditor's resources so these
-        /// buttons look like the standard collection editor's.
+        /// A blank placeholder for the arrow images of the design-time CollectionEditor's
+        /// resources, which Mono does not have.
         /// </summary>
         static Image GetButtonImageFromSystemDesign(string buttonName)
         {
-            Type systemDesignTypeConverter = typeof(CollectionEditor);
-            ComponentResourceManager resourceManager = new ComponentResourceManager(systemDesignTypeConverter);
-            return (Image)resourceManager.GetObject(string.Format("{0}.Image", buttonName));
+            return new Bitmap(16, 16);
         }
 
         #endregion
