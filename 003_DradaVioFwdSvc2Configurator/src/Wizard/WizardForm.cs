@@ -18,7 +18,8 @@ namespace DradaVio.FwdSvc2.Configurator.Wizard
         private readonly WizardStepControl[] _steps;
         private readonly WizardMode _mode;
         private int _current = -1;
-        private bool _nextAllowed;
+        private readonly bool[] _backAllowed;
+        private readonly bool[] _nextAllowed;
 
         private Panel pHeader;
         private Label lHeader;
@@ -37,6 +38,8 @@ namespace DradaVio.FwdSvc2.Configurator.Wizard
             InitializeComponent();
             Text = SR.GetString(mode == WizardMode.New ? "Wizard_TitleNew" : "Wizard_TitleEdit");
             _steps = new WizardStepControl[] { new WizardStep1(), new WizardStep2(), new WizardStep3() };
+            _backAllowed = new bool[] { false, true, true };
+            _nextAllowed = new bool[] { true, true, true };
             foreach (WizardStepControl step in _steps)
             {
                 step.Mode = mode;
@@ -69,31 +72,37 @@ namespace DradaVio.FwdSvc2.Configurator.Wizard
             pStep.Controls.Add(step);
             lHeader.Text = step.Header;
             lSubHeader.Text = step.SubHeader;
-            bool last = index == _steps.Length - 1;
-            btnBack.Enabled = index > 0;
-            btnNext.Enabled = !last;
-            _nextAllowed = true;
-            btnFinish.Enabled = last || _mode == WizardMode.Edit;
+            UpdateButtons(null);
             step.Focus();
+        }
+
+        /// <summary>
+        /// Each step keeps the Back and Next states it last asked for (a step reports them when
+        /// loaded and when its input changes); Finish follows Next unless the step sets it.
+        /// </summary>
+        private void UpdateButtons(bool? finish)
+        {
+            bool last = _current == _steps.Length - 1;
+            btnBack.Enabled = _backAllowed[_current];
+            btnNext.Enabled = _nextAllowed[_current] && !last;
+            btnFinish.Enabled = finish.HasValue ? finish.Value : (last || _mode == WizardMode.Edit) && _nextAllowed[_current];
         }
 
         private void OnButtonStateChanged(object sender, WizardButtonsEventArgs e)
         {
-            if (sender != _steps[_current])
-            {
-                return;
-            }
-            bool last = _current == _steps.Length - 1;
+            int index = Array.IndexOf(_steps, sender);
             if (e.Back.HasValue)
             {
-                btnBack.Enabled = e.Back.Value;
+                _backAllowed[index] = e.Back.Value;
             }
             if (e.Next.HasValue)
             {
-                _nextAllowed = e.Next.Value;
-                btnNext.Enabled = e.Next.Value && !last;
+                _nextAllowed[index] = e.Next.Value;
             }
-            btnFinish.Enabled = e.Finish.HasValue ? e.Finish.Value : (last || _mode == WizardMode.Edit) && _nextAllowed;
+            if (index == _current)
+            {
+                UpdateButtons(e.Finish);
+            }
         }
 
         private void OnBackClick(object sender, EventArgs e)

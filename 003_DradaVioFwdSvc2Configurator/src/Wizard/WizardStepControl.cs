@@ -39,11 +39,12 @@ namespace DradaVio.FwdSvc2.Configurator.Wizard
         public WizardStepControl()
         {
             _baseComponents = new Container();
-            bindingSource = new BindingSource(_baseComponents);
-            bindingSource.DataSource = typeof(WatchedItem);
+            bindingSource = new ItemBindingSource(_baseComponents);
+            // An item from the start, so the steps' bindings and nested binding sources (DataMember
+            // Changes, Masks) resolve before the wizard hands over the item it edits.
+            DataSource = new WatchedItem();
             errorProvider = new ErrorProvider(_baseComponents);
             errorProvider.ContainerControl = this;
-            AutoValidate = AutoValidate.Disable;
             Size = new System.Drawing.Size(496, 250);
         }
 
@@ -78,11 +79,12 @@ namespace DradaVio.FwdSvc2.Configurator.Wizard
         }
 
         /// <summary>
-        /// The watched item the step's controls are bound to.
+        /// The watched item the step's controls are bound to; held in a one-item BindingList,
+        /// which reports the item's property changes as CurrentItemChanged.
         /// </summary>
         public object DataSource
         {
-            set { bindingSource.DataSource = value; }
+            set { bindingSource.DataSource = new BindingList<WatchedItem>(new WatchedItem[] { (WatchedItem)value }); }
         }
 
         /// <summary>
