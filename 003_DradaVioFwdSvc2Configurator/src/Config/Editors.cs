@@ -18,9 +18,9 @@ using DradaVio.FwdSvc2.Configurator.Generic;
 namespace DradaVio.FwdSvc2.Configurator.Config
 {
 	/// <summary>
-	/// Shows a plug-in type name as its display name and offers the configured plug-ins.
+	/// Offers the display names of the plug-ins in the configurator's .config section.
 	/// </summary>
-	internal abstract class ProcessorTypeNameConverter<A> : StringConverter where A : CommonRuntime.EventProcessorBaseAttribute
+	internal abstract class ProcessorDisplayNameConverter<A> : StringConverter where A : CommonRuntime.EventProcessorBaseAttribute
 	{
 		protected abstract EventProcessorFactoryBase<A> Factory { get; }
 
@@ -36,24 +36,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 
 		public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 		{
-			ArrayList types = new ArrayList();
-			foreach (string displayName in Factory.AllDisplayNames)
-				types.Add(Factory.GetType(displayName));
-			return new StandardValuesCollection(types);
-		}
-
-		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
-		{
-			if (destinationType == typeof(string) && value is string)
-				return Factory.GetDisplayName((string)value) ?? value;
-			return base.ConvertTo(context, culture, value, destinationType);
-		}
-
-		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
-		{
-			if (value is string)
-				return Factory.GetType((string)value) ?? value;
-			return base.ConvertFrom(context, culture, value);
+			return new StandardValuesCollection(Factory.AllDisplayNames);
 		}
 	}
 

@@ -20,10 +20,10 @@ namespace DradaVio.FwdSvc2.Configurator.Config
         private string _type;
         private XmlElement _config;
 
-        [LCategory(SR.CategoryName.Main)]
-        [LDisplayName(SR.DisplayName.FilterDisplayName)]
-        [LDescription(SR.Description.FilterDisplayName)]
-        [TypeConverter(typeof(FilterTypeNameConverter))]
+        /// <summary>
+        /// The type name ("Type, Assembly"); the grid edits it through FilterDisplayName.
+        /// </summary>
+        [Browsable(false)]
         public string Type
         {
             get { return _type; }
@@ -42,10 +42,14 @@ namespace DradaVio.FwdSvc2.Configurator.Config
         }
 
         [DisplayInListEditor]
+        [LCategory(SR.CategoryName.Main)]
         [LDisplayName(SR.DisplayName.FilterDisplayName)]
+        [LDescription(SR.Description.FilterDisplayName)]
+        [TypeConverter(typeof(FilterDisplayNameConverter))]
         public string FilterDisplayName
         {
             get { return FilterFactory.Instance.GetDisplayName(_type) ?? _type; }
+            set { Type = FilterFactory.Instance.GetType(value); }
         }
 
         [LCategory(SR.CategoryName.Main)]
@@ -103,7 +107,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
             }
         }
 
-        internal sealed class FilterTypeNameConverter : ProcessorTypeNameConverter<CommonRuntime.Filter.FilterAttribute>
+        internal sealed class FilterDisplayNameConverter : ProcessorDisplayNameConverter<CommonRuntime.Filter.FilterAttribute>
         {
             protected override EventProcessorFactoryBase<CommonRuntime.Filter.FilterAttribute> Factory
             {

@@ -21,10 +21,10 @@ namespace DradaVio.FwdSvc2.Configurator.Config
         private XmlElement _config;
         private FilterCollection _filters = new FilterCollection();
 
-        [LCategory(SR.CategoryName.Main)]
-        [LDisplayName(SR.DisplayName.NotificationDisplayName)]
-        [LDescription(SR.Description.NotificationDisplayName)]
-        [TypeConverter(typeof(NotificationTypeNameConverter))]
+        /// <summary>
+        /// The type name ("Type, Assembly"); the grid edits it through NotificationDisplayName.
+        /// </summary>
+        [Browsable(false)]
         public string Type
         {
             get { return _type; }
@@ -43,10 +43,14 @@ namespace DradaVio.FwdSvc2.Configurator.Config
         }
 
         [DisplayInListEditor]
+        [LCategory(SR.CategoryName.Main)]
         [LDisplayName(SR.DisplayName.NotificationDisplayName)]
+        [LDescription(SR.Description.NotificationDisplayName)]
+        [TypeConverter(typeof(NotificationDisplayNameConverter))]
         public string NotificationDisplayName
         {
             get { return NotificationFactory.Instance.GetDisplayName(_type) ?? _type; }
+            set { Type = NotificationFactory.Instance.GetType(value); }
         }
 
         [LCategory(SR.CategoryName.Main)]
@@ -122,7 +126,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
             }
         }
 
-        internal sealed class NotificationTypeNameConverter : ProcessorTypeNameConverter<CommonRuntime.Notification.NotificationAttribute>
+        internal sealed class NotificationDisplayNameConverter : ProcessorDisplayNameConverter<CommonRuntime.Notification.NotificationAttribute>
         {
             protected override EventProcessorFactoryBase<CommonRuntime.Notification.NotificationAttribute> Factory
             {

@@ -525,7 +525,7 @@ namespace DradaVio.FwdSvc2.Configurator.Generic
             dg = new DataGridView();
             dgContextMenu = new ContextMenuStrip(components);
             miAdd2 = new ToolStripMenuItem();
-            bindingSource = new BindingSource(components);
+            bindingSource = new ItemBindingSource(components);
             dgRowContextMenu = new ContextMenuStrip(components);
             miAdd = new ToolStripMenuItem();
             miClone = new ToolStripMenuItem();

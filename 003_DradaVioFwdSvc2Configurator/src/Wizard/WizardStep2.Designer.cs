@@ -32,7 +32,7 @@ namespace DradaVio.FwdSvc2.Configurator.Wizard
         {
             this.components = new System.ComponentModel.Container();
             this.cbFileName = new System.Windows.Forms.CheckBox();
-            this.bsChanges = new DradaVio.FwdSvc2.Configurator.Wizard.ItemBindingSource(this.components);
+            this.bsChanges = new DradaVio.FwdSvc2.Configurator.ItemBindingSource(this.components);
             this.cbFolderName = new System.Windows.Forms.CheckBox();
             this.cbAttributes = new System.Windows.Forms.CheckBox();
             this.cbSize = new System.Windows.Forms.CheckBox();

@@ -15,6 +15,11 @@ namespace DradaVio.FwdSvc2.Configurator.Wizard
         /// </summary>
         public WizardStep3()
 		{
+			_headerNew = "Wizard_HeaderStep3New";
+			_headerEdit = "Wizard_HeaderStep3Edit";
+			_subHeaderNew = "Wizard_SubHeaderStep3New";
+			_subHeaderEdit = "Wizard_SubHeaderStep3Edit";
+
 			InitializeComponent();
 		}
 		#endregion

@@ -2,12 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace DradaVio.FwdSvc2.Configurator.Wizard
+namespace DradaVio.FwdSvc2.Configurator
 {
     /// <summary>
     /// A BindingSource that raises CurrentItemChanged when the current item reports a property
-    /// change. .NET's BindingSource does so itself; Mono's (6.8) never raises CurrentItemChanged,
-    /// and the wizard steps enable their buttons from that event.
+    /// change or the list changes. .NET's BindingSource does so itself; Mono's (6.8) never raises
+    /// CurrentItemChanged, and the wizard steps enable their buttons and the list editor its OK
+    /// button from that event.
     /// </summary>
     public class ItemBindingSource : BindingSource
     {
@@ -26,7 +27,9 @@ namespace DradaVio.FwdSvc2.Configurator.Wizard
         {
             _raised = false;
             base.OnListChanged(e);
-            if (!_raised && e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex == Position)
+            bool current = e.ListChangedType != ListChangedType.ItemChanged || e.NewIndex == Position;
+            if (!_raised && current && e.ListChangedType != ListChangedType.PropertyDescriptorAdded &&
+                e.ListChangedType != ListChangedType.PropertyDescriptorChanged && e.ListChangedType != ListChangedType.PropertyDescriptorDeleted)
             {
                 OnCurrentItemChanged(EventArgs.Empty);
             }
