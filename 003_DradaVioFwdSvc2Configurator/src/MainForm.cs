@@ -118,6 +118,7 @@ namespace DradaVio.FwdSvc2.Configurator
 				if (wizard.ShowDialog(this) == DialogResult.OK)
 				{
 					_collection[index] = item;
+					RefreshList();
 					lbItems.SelectedIndex = index;
 					OnSelectedItemChanged(this, EventArgs.Empty);
 				}
@@ -226,7 +227,15 @@ namespace DradaVio.FwdSvc2.Configurator
 		void OnPropertyValueChanged(object sender, PropertyValueChangedEventArgs e)
 		{
 			ShowError();
-			lbItems.Refresh();
+			RefreshList();
+		}
+
+		/// <summary>
+		/// Re-reads the items' texts (a label or path may have changed).
+		/// </summary>
+		void RefreshList()
+		{
+			((CurrencyManager)BindingContext[_collection]).Refresh();
 		}
 
 		void ShowError()

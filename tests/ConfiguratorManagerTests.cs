@@ -1,0 +1,148 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Xml;
+using DradaVio.FwdSvc2.CommonRuntime;
+using DradaVio.FwdSvc2.Configurator;
+using DradaVio.FwdSvc2.Configurator.Config;
+using Xunit;
+
+namespace DradaVio.FwdSvc2.Tests
+{
+	using Notification = DradaVio.FwdSvc2.Configurator.Config.Notification;
+
+	/// <summary>
+	/// A running service and the configurator's Manager with its main window (created, never
+	/// shown; WinForms on Mono needs an X display even for that, so an Xvfb is started when there
+	/// is none).
+	/// </summary>
+	public sealed class ConfiguratorFixture : IDisposable
+	{
+		public readonly string Watched = ServiceRun.NewFolder();
+		public readonly string Logs = ServiceRun.NewFolder();
+		public readonly ServiceRun Run;
+		public readonly MainForm Form;
+		private readonly Process _xvfb;
+
+		public ConfiguratorFixture()
+		{
+			Run = new ServiceRun(string.Format(
+				"<fwdsvc xmlns=\"http://mirazo.com/fwdsvc2/ServiceConfig.xsd\"><watchedItems>" +
+				"<watchedItem label=\"Inbox\" path=\"{0}\"><notifyFilter>fileName</notifyFilter><notifications>" +
+				"<notification type=\"DradaVio.FwdSvc2.StandardNotifications.LogNotification, StandardNotifications\">" +
+				"<log xmlns=\"http://mirazo.com/fwdsvc2/NotificationConfigLog.xsd\" enabled=\"true\" logFolder=\"{1}\" /></notification>" +
+				"</notifications></watchedItem></watchedItems></fwdsvc>", Watched, Logs));
+			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+			{
+				_xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true });
+				Environment.SetEnvironmentVariable("DISPLAY", ":" + _xvfb.StandardOutput.ReadLine());
+			}
+			ChannelServices.RegisterChannel(new TcpClientChannel("configurator-tests", null), false);
+			RemotingConfiguration.RegisterWellKnownClientType(typeof(IServiceController), Run.Url);
+			Form = new MainForm();
+		}
+
+		public void Dispose()
+		{
+			Run.Dispose();
+			if (_xvfb != null)
+			{
+				_xvfb.Kill();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Each job of the configurator's main window through Manager against the service.
+	/// </summary>
+	public class ConfiguratorManagerTests : IClassFixture<ConfiguratorFixture>
+	{
+		private readonly ConfiguratorFixture _f;
+
+		public ConfiguratorManagerTests(ConfiguratorFixture f)
+		{
+			_f = f;
+		}
+
+		private static Manager Manager
+		{
+			get { return Manager.Instance; }
+		}
+
+		/// <summary>
+		/// Runs a worker as the progress dialog does; true when it asks the dialog to close.
+		/// </summary>
+		private static bool Work(RemotingProgressMethod method, object context, out string message)
+		{
+			using (var progress = new RemotingProgressForm())
+			{
+				var e = new CancelEventArgs();
+				method(progress, e, context);
+				message = progress.Message;
+				return e.Cancel;
+			}
+		}
+
+		[Fact]
+		public void TheConfigurationLoadsAndSaves()
+		{
+			string message;
+			Assert.True(Work(Manager.GetConfigFromControllerWorker, null, out message), message);
+			WatchedItem item = Assert.Single(_f.Form._collection);
+			Assert.Equal(_f.Watched, item.Path);
+			item.Label = "Renamed";
+			item.Masks.Add(new Mask { Action = MaskAction.Exclude, Mode = MaskMode.Regex, Value = "^tmp" });
+			Assert.True(Work(Manager.SaveConfigWorker, null, out message), message);
+			string saved = File.ReadAllText(Path.Combine(_f.Run.Folder, "config.xml"));
+			Assert.Contains("label=\"Renamed\"", saved);
+			Assert.Contains("<mask action=\"exclude\" mode=\"Regex\" value=\"^tmp\" />", saved);
+		}
+
+		[Fact]
+		public void TheWatchersStopAndStart()
+		{
+			string message;
+			Assert.True(Manager.IsServiceWatching);
+			Assert.True(Work(Manager.StopWorker, null, out message), message);
+			Assert.False(Manager.IsServiceWatching);
+			Assert.True(Work(Manager.StartWorker, null, out message), message);
+			Assert.True(Manager.IsServiceWatching);
+		}
+
+		[Fact]
+		public void TheLogEntriesCome()
+		{
+			string message;
+			Assert.True(Manager.IsEventLogEnabled);
+			var p = new Manager.LogEntriesParams(DateTime.MinValue);
+			Assert.True(Work(Manager.GetLogEntriesWorker, p, out message), message);
+			Assert.Contains(p.Entries, entry => entry.Msg.Contains("Configuration was read."));
+		}
+
+		[Fact]
+		public void TheServiceInformationComes()
+		{
+			Assert.Equal(Environment.MachineName, Manager.GetServiceMetadata().ServiceMachineName);
+			Assert.Null(Manager.RegistrationInfo);
+			Assert.True(Manager.IsPathAccessable(_f.Watched));
+			Assert.False(Manager.IsPathAccessable(Path.Combine(_f.Watched, "none")));
+		}
+
+		[Fact]
+		public void AFailedNotificationTestComesBackInTheParams()
+		{
+			var doc = new XmlDocument();
+			doc.LoadXml("<log xmlns=\"http://mirazo.com/fwdsvc2/NotificationConfigLog.xsd\" enabled=\"true\" logFolder=\"" + _f.Logs + "\" />");
+			var notification = new Notification { Type = "DradaVio.FwdSvc2.StandardNotifications.LogNotification, StandardNotifications", NotificationConfig = doc.DocumentElement };
+			var p = new Manager.ValidateParams(notification);
+			string message;
+			// The log notification has no test of its own: the service's NotificationBase.Validate throws.
+			Assert.True(Work(Manager.ValidateNotificationWorker, p, out message));
+			Assert.IsType<NotImplementedException>(p.Exception);
+		}
+	}
+}
