@@ -102,7 +102,7 @@ namespace DradaVio.FwdSvc2.Configurator
 			btnClose.Name = "btnClose";
 			AutoScaleDimensions = new System.Drawing.SizeF (6F, 13F);
 			AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new System.Drawing.Size (400, 127);
+			ClientSize = new System.Drawing.Size (400, 135);
 			Controls.Add (lMessage);
 			Controls.Add (progressBar);
 			Controls.Add (btnClose);

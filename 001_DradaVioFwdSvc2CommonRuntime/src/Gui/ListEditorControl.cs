@@ -164,6 +164,7 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Gui
 		{
 			bindingSource.AddNew();
 			bindingSource.EndEdit();
+			bindingSource.Position = bindingSource.Count - 1;
 		}
 
 		void OnRemoveClick(object sender, EventArgs e)
