@@ -121,9 +121,10 @@ namespace DradaVio.FwdSvc2
         public static string GetConfigFileName
         {
             // Reads the configfile app setting and falls back to config.xml when it is missing or
-            // empty. The name is combined with the startup folder, so a relative value such as
-            // cfg\a.xml becomes <startup>\cfg\a.xml, while a rooted value replaces the folder, as
-            // Path.Combine does with a rooted second argument.
+            // empty. The name is combined with the program folder (that of fwdsvc2.exe.config, as
+            // for the key file; under mono-service Application.StartupPath is mono-service's own
+            // folder), so a relative value such as cfg\a.xml becomes <program>\cfg\a.xml, while a
+            // rooted value replaces the folder, as Path.Combine does with a rooted second argument.
             get
             {
                 string configFileSetting;
@@ -140,7 +141,7 @@ namespace DradaVio.FwdSvc2
                 {
                     configFileSetting = "config.xml";
                 }
-                return Path.Combine(Application.StartupPath, configFileSetting);
+                return Path.Combine(Path.GetDirectoryName(Program.AppConfigPath), configFileSetting);
             }
         }
 

@@ -68,7 +68,7 @@ namespace DradaVio.FwdSvc2 {
                     };
                 ServiceBase.Run(ServicesToRun);
             }
-            // Stays 0 unless the unhandled-exception handler set it to 1.
+            // 0: a fault ends the process in the unhandled-exception handler with 1.
             return s_retCode;
         }
 
@@ -81,14 +81,22 @@ namespace DradaVio.FwdSvc2 {
                         sc.Start();
                         // After the 15-second wait the status is checked again, so a slow start
                         // yields exit code 1.
-                        sc.WaitForStatus(ServiceControllerStatus.Running,new TimeSpan(0,0,0,15));
+                        Wait(sc,ServiceControllerStatus.Running);
                         return sc.Status==ServiceControllerStatus.Running ? 0 : 1;
                     } else {
                         sc.Stop();
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped,new TimeSpan(0,0,0,15));
+                        Wait(sc,ServiceControllerStatus.Stopped);
                         return sc.Status==ServiceControllerStatus.Stopped ? 0 : 1;
                     }
                 }
+            }
+        }
+
+        /// <summary>Waits up to 15 seconds; a timeout is left to the status check.</summary>
+        static void Wait(ServiceController sc,ServiceControllerStatus status) {
+            try {
+                sc.WaitForStatus(status,new TimeSpan(0,0,0,15));
+            } catch(System.ServiceProcess.TimeoutException) {
             }
         }
 
@@ -101,8 +109,8 @@ namespace DradaVio.FwdSvc2 {
             // Unsubscribes first so a failure during logging or kill is not reported again.
             AppDomain.CurrentDomain.UnhandledException -= OnDomainUnhandledException;
             s_retCode = 1;
-            Process process = Process.GetCurrentProcess();
-            process.Kill();
+            // Ends the process at once with s_retCode as its exit code.
+            Environment.Exit(s_retCode);
         }
     }
 }

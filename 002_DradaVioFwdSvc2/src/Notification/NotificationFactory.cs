@@ -51,7 +51,8 @@ namespace DradaVio.FwdSvc2.Notification
         private static Type GetTypeFromName(string typeName)
         {
             TypeNameConverter converter = new TypeNameConverter();
-            return (Type)converter.ConvertFrom(typeName);
+            // Mono's converter gives null for a type it cannot load, where .NET's throws.
+            return (Type)converter.ConvertFrom(typeName) ?? Type.GetType(typeName, true);
         }
     }
 }
