@@ -106,7 +106,7 @@ namespace DradaVio.FwdSvc2.Tests
 				File.WriteAllText(Path.Combine(run.Folder, "config.xml"), NewConfig(watched, logs, "second"));
 				controller.StartWatchers();
 				Assert.True(controller.IsWatching);
-				Assert.True(run.WaitFor("Started thread", 10000), run.Output);
+				Assert.True(SpinWait.SpinUntil(() => run.Output.Split(new[] { "Started thread" }, StringSplitOptions.None).Length == 3, 10000), run.Output);
 				File.WriteAllText(Path.Combine(watched, "a.txt"), "x");
 				Thread.Sleep(1500);
 				Assert.Equal(new[] { "second" }, Directory.GetFiles(logs).Select(l => Path.GetFileName(l).Substring(0, 6)));
