@@ -35,14 +35,13 @@ namespace DradaVio.FwdSvc2.Tests
 				"<watchedItem label=\"Inbox\" path=\"{0}\"><notifyFilter>fileName</notifyFilter><notifications>" +
 				"<notification type=\"DradaVio.FwdSvc2.StandardNotifications.LogNotification, StandardNotifications\">" +
 				"<log xmlns=\"http://mirazo.com/fwdsvc2/NotificationConfigLog.xsd\" enabled=\"true\" logFolder=\"{1}\" /></notification>" +
-				"</notifications></watchedItem></watchedItems></fwdsvc>", Watched, Logs));
+				"</notifications></watchedItem></watchedItems></fwdsvc>", Watched, Logs), true);
 			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
 			{
 				_xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true });
 				Environment.SetEnvironmentVariable("DISPLAY", ":" + _xvfb.StandardOutput.ReadLine());
 			}
 			ChannelServices.RegisterChannel(new TcpClientChannel("configurator-tests", null), false);
-			RemotingConfiguration.RegisterWellKnownClientType(typeof(IServiceController), Run.Url);
 			Form = new MainForm();
 		}
 

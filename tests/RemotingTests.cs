@@ -66,10 +66,9 @@ namespace DradaVio.FwdSvc2.Tests
 		public void ConfigurationIsSavedAndReloadedThroughServiceControllerInstance()
 		{
 			string watched = ServiceRun.NewFolder();
-			using (var run = new ServiceRun(null))
+			// The configurator's way: a well-known client entry for IServiceController.
+			using (var run = new ServiceRun(null, true))
 			{
-				// The configurator's way: a well-known client entry for IServiceController.
-				RemotingConfiguration.RegisterWellKnownClientType(typeof(IServiceController), run.Url);
 				IServiceController controller = ServiceController.Instance;
 				Assert.True(RemotingServices.IsTransparentProxy(controller));
 

@@ -19,12 +19,26 @@ namespace DradaVio.FwdSvc2.Tests
 		private readonly Process _process;
 		private readonly StringBuilder _output = new StringBuilder();
 
-		public ServiceRun(string configXml)
+		/// <summary>
+		/// Port of the one well-known client entry for IServiceController that a test process can
+		/// register (the configurator's way, which ServiceController.Instance reads too).
+		/// </summary>
+		private static readonly int ClientEntryPort = FreePort();
+		private static bool s_clientEntryRegistered;
+
+		/// <param name="clientEntry">runs on the port of the process's well-known client entry,
+		/// registering it on first use</param>
+		public ServiceRun(string configXml, bool clientEntry = false)
 		{
 			Folder = Path.Combine(Path.GetTempPath(), "fwdsvc2-" + Guid.NewGuid().ToString("N"));
 			string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin"));
 			Copy(bin, Folder);
-			Port = FreePort();
+			Port = clientEntry ? ClientEntryPort : FreePort();
+			if (clientEntry && !s_clientEntryRegistered)
+			{
+				System.Runtime.Remoting.RemotingConfiguration.RegisterWellKnownClientType(typeof(CommonRuntime.IServiceController), Url);
+				s_clientEntryRegistered = true;
+			}
 			string appConfig = Path.Combine(Folder, "fwdsvc2.exe.config");
 			File.WriteAllText(appConfig, File.ReadAllText(appConfig).Replace("port=\"8701\"", "port=\"" + Port + "\""));
 			if (configXml != null)
