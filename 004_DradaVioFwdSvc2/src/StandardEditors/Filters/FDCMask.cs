@@ -14,10 +14,13 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters {
     public sealed class FDCMask : EditableBase, ICloneable, ICloneable<FDCMask> {
         private static readonly char[] _invalidWildcardChars;
 
+        // The Windows set: on Mono, Path.GetInvalidFileNameChars gives only NUL and '/'.
+        private static readonly char[] _invalidFileNameChars = "\"<>|:*?\\/\0\x01\x02\x03\x04\x05\x06\x07\b\t\n\x0b\f\r\x0e\x0f\x10\x11\x12\x13\x14\x15\x16\x17\x18\x19\x1a\x1b\x1c\x1d\x1e\x1f".ToCharArray();
+
         static FDCMask() {
-            _invalidWildcardChars = new char[Path.GetInvalidFileNameChars().Length - 2];
+            _invalidWildcardChars = new char[_invalidFileNameChars.Length - 2];
             int index = 0;
-            foreach (char ch in Path.GetInvalidFileNameChars()) {
+            foreach (char ch in _invalidFileNameChars) {
                 switch (ch) {
                     case '*':
                     case '?':
@@ -35,6 +38,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters {
 
         public FDCMask() {
             PopulateDefaults(this);
+            _value = "*.*"; // not a DefaultValue: the serializer would leave it out, and the filter needs it
         }
 
         [XmlAttribute("mode")]
@@ -57,7 +61,6 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters {
         [LDisplayName("Mask_Value")]
         [LDescription("Mask_Value_Description")]
         [XmlAttribute("value")]
-        [DefaultValue("*.*")]
         public string Value {
             get { return _value; }
             set {

@@ -1,9 +1,17 @@
 using System;
+using System.ComponentModel;
 using DradaVio.FwdSvc2.CommonRuntime.Generic;
 using DradaVio.FwdSvc2.StandardFilters;
 
 namespace DradaVio.FwdSvc2.StandardEditors.Filters {
+    /// <summary>
+    /// Преобразователь типа для режимов маски.
+    /// </summary>
     internal sealed class FDCMaskModeTypeConverter : EnumTypeConverterBaseT<FDCMaskMode, actionType> {
+        /// <summary>
+        /// Конструктор с 1 параметром.
+        /// </summary>
+        /// <param name="type"></param>
         public FDCMaskModeTypeConverter(Type type)
             : base(type) {}
 
@@ -32,5 +40,26 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters {
                     throw new ArgumentOutOfRangeException();
             }
         }
+    }
+
+    /// <summary>
+    /// Режим маски.
+    /// </summary>
+    [TypeConverter(typeof(FDCMaskModeTypeConverter))]
+    public enum FDCMaskMode
+    {
+        /// <summary>
+        /// Выражение-шаблон.
+        /// </summary>
+        [Attribute.LDisplayNameAttribute(SR.FDCMaskMode.Wildcard)]
+        [System.Xml.Serialization.XmlEnum("wildcard")]
+        Wildcard,
+
+        /// <summary>
+        /// Регулярное выражение.
+        /// </summary>
+        [Attribute.LDisplayNameAttribute(SR.FDCMaskMode.Regex)]
+        [System.Xml.Serialization.XmlEnum("regex")]
+        Regex
     }
 }

@@ -1,11 +1,18 @@
 using System;
+using System.ComponentModel;
 using DradaVio.FwdSvc2.CommonRuntime.Generic;
 using DradaVio.FwdSvc2.StandardFilters;
 
 namespace DradaVio.FwdSvc2.StandardEditors.Filters
 {
+	/// <summary>
+	/// Преобразователь типа для единиц измерения времени прошествия изменения.
+	/// </summary>
 	sealed class ModifiedUnitTypeConverter : EnumTypeConverterBaseT<ModifiedUnit, unit>
 	{
+		/// <summary>
+		/// Конструктор с 1 параметром.
+		/// </summary>
 		public ModifiedUnitTypeConverter(Type type) : base(type) { }
 
 		protected override unit InternalConvert(ModifiedUnit source)
@@ -38,4 +45,29 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters
 			throw new ArgumentOutOfRangeException();
 		}
 	}
+
+    /// <summary>
+    /// Единицы измерения времени прошествия изменения.
+    /// </summary>
+    [TypeConverter(typeof(ModifiedUnitTypeConverter))]
+    public enum ModifiedUnit
+    {
+        /// <summary>
+        /// Минута.
+        /// </summary>
+        [Attribute.LDisplayNameAttribute(StandardEditors.SR.ModifiedUnit.Minute)]
+        Minute,
+
+        /// <summary>
+        /// Час.
+        /// </summary>
+        [Attribute.LDisplayNameAttribute(StandardEditors.SR.ModifiedUnit.Hour)]
+        Hour,
+
+        /// <summary>
+        /// Сутки.
+        /// </summary>
+        [Attribute.LDisplayNameAttribute(StandardEditors.SR.ModifiedUnit.Day)]
+        Day
+    }
 }

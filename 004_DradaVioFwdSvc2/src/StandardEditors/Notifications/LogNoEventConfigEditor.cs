@@ -8,7 +8,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications {
 	{
 	}
 
-	[XmlRoot("logNoEvent", Namespace = "http://fwdsvc.example/fwdsvc2/NotificationConfigLogNoEvent.xsd")]
+	[XmlRoot("logNoEvent", Namespace = "http://mirazo.com/fwdsvc2/NotificationConfigLogNoEvent.xsd")]
 	[DataObject]
 	public sealed
 	class LogNoEventConfig
@@ -18,9 +18,10 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications {
 
 		public LogNoEventConfig() {
 			CommonRuntime.Gui.EditableBase.PopulateDefaults(this);
+			// not a DefaultValue: the serializer would leave it out, and the service has no default
+			_message = "{date}\t{time}\tNo changes\t{x-label}\t{x-path}";
 		}
 
-		[DefaultValue("{date}\t{time}\tNo changes\t{x-label}\t{x-path}")]
 		[XmlElement("message")]
 		public string Message {
 			get { return _message; }

@@ -11,6 +11,7 @@ using System.DirectoryServices;
 using System.Security.Principal;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Globalization;
 
 
 namespace DradaVio.FwdSvc2.StandardEditors.Notifications
@@ -185,11 +186,11 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 			get 
 			{ 
 				DateTime dt = new DateTime(_sendInterval.Ticks);
-				return dt.ToLongTimeString();
+				return dt.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
 			}
 			set 
 			{
-				TimeSpan ts = DateTime.Parse(value).TimeOfDay;
+				TimeSpan ts = DateTime.Parse(value, CultureInfo.InvariantCulture).TimeOfDay;
 				_sendInterval = new TimeSpan(ts.Ticks);
 			 }
 		}
@@ -221,7 +222,15 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 			try
 			{
 				EditableBase.PopulateDefaults(this);
-				_from = CreateMailAddress(null);
+				try
+				{
+					_from = CreateMailAddress(null);
+				}
+				catch (Exception)
+				{
+					// no directory to ask (Mono has no WinNT/LDAP provider): the account at its domain
+					_from = new MailAddress(string.Format("{0}@{1}", Environment.UserName, Environment.UserDomainName), Environment.UserName);
+				}
 				_to = new MailAddressCollection();
 				_smtpHost = new Uri(string.Format("{0}{1}{2}:{3}", Uri.UriSchemeNetTcp, Uri.SchemeDelimiter, ((IServiceMetadataProvider)ServiceController.Instance).GetServiceMetadata().ServiceMachineName, DefaultPort));
 				_credentials = new NetworkCredential(null, (string)null);
@@ -290,7 +299,8 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 					else
 					{
 						string domain = Environment.UserDomainName;
-						sAddress = string.Format("{0}@{1}", sDisplayName, domain);
+						string account = entry.Properties.Contains("sAMAccountName") ? (string)entry.Properties["sAMAccountName"][0] : entry.Name;
+						sAddress = string.Format("{0}@{1}", account, domain);
 					}
 				try
 				{
@@ -326,8 +336,8 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
                     Assembly a = typeof(SmtpClient).Assembly;
 
                     Type tp = a.GetType("System.Net.Mail.SmtpTransport");
-                    FieldInfo fi = tp.GetField("DefaultPort", BindingFlags.Static | BindingFlags.NonPublic);
-                    object obj = fi.GetValue(null);
+                    FieldInfo fi = tp == null ? null : tp.GetField("DefaultPort", BindingFlags.Static | BindingFlags.NonPublic);
+                    object obj = fi == null ? 25 : fi.GetValue(null); // Mono has no SmtpTransport
                     s_port = (int)obj;
                 }
                 return s_port;

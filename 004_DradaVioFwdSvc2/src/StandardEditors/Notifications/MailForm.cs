@@ -54,13 +54,13 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
             // matching MailConfig property.
             if(string.IsNullOrEmpty(Config.SubjectXslFileName))
             {
-                string defaultSubjectXsl = ((InitValueAttribute)Attribute.GetCustomAttribute(Config.GetType().GetProperty("SubjectXslFileName"), typeof(InitValueAttribute))).Value;
+                string defaultSubjectXsl = ((InitValueAttribute)System.Attribute.GetCustomAttribute(Config.GetType().GetProperty("SubjectXslFileName"), typeof(InitValueAttribute))).Value;
                 Config.SubjectXslFileName = defaultSubjectXsl;
             }
 
             if(string.IsNullOrEmpty(Config.BodyXslFileName))
             {
-                string defaultBodyXsl = ((InitValueAttribute)Attribute.GetCustomAttribute(Config.GetType().GetProperty("BodyXslFileName"), typeof(InitValueAttribute))).Value;
+                string defaultBodyXsl = ((InitValueAttribute)System.Attribute.GetCustomAttribute(Config.GetType().GetProperty("BodyXslFileName"), typeof(InitValueAttribute))).Value;
                 Config.BodyXslFileName = defaultBodyXsl;
             }
 
@@ -147,11 +147,18 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
             // directory entry, which is disposed after use.
             if(info != null && !string.IsNullOrEmpty(info.Name) && info.Class == "User")
             {
-                using(DirectoryEntry ent = new DirectoryEntry(info.ADsPath))
+                try
                 {
-                    string address = MailConfig.CreateMailAddress(ent).ToString();
+                    using(DirectoryEntry ent = new DirectoryEntry(info.ADsPath))
+                    {
+                        string address = MailConfig.CreateMailAddress(ent).ToString();
 
-                    tbFrom.Text = address;
+                        tbFrom.Text = address;
+                    }
+                }
+                catch(Exception x)
+                {
+                    MessageBox.Show(this, x.Message, "Active Directory", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -335,8 +342,8 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 
         private void OnRecipientBindingSourceListChanged(object sender, ListChangedEventArgs e)
         {
-            // Acts only on the initial call from OnLoad or when an item is deleted.
-            if(sender == null || e.ListChangedType == ListChangedType.ItemDeleted)
+            // Acts on the initial call from OnLoad and when an item is added or deleted.
+            if(sender == null || e.ListChangedType == ListChangedType.ItemDeleted || e.ListChangedType == ListChangedType.ItemAdded)
             {
                 btnRecipientRemove.Enabled = (recipientBindingSource.Count > 0);
             }

@@ -5,6 +5,8 @@ using DradaVio.FwdSvc2.CommonRuntime.Util;
 using System.Xml;
 using System.IO;
 using DradaVio.FwdSvc2.CommonRuntime;
+using System.ComponentModel;
+using System.Windows.Forms.Design;
 
 namespace DradaVio.FwdSvc2.StandardEditors.Notifications {
 	public
@@ -19,6 +21,23 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications {
 		private	EditForm							_editorForm;
 
 		#region INotificationConfigEditor Members
+		public bool Edit(string typeName, ref XmlElement configElement, ITypeDescriptorContext context, IServiceProvider provider) {
+			bool result = false;
+			var edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
+			_validatorService = (INotificationConfigValidatorService)provider.GetService(typeof(INotificationConfigValidatorService));
+			using(_editorForm = new EditForm()) {
+				_editorForm.Config = Deserialize(configElement);
+				_editorForm.ValidatingConfig += OnValidatingConfig;
+				if (edSvc.ShowDialog(_editorForm) == DialogResult.OK) {
+					configElement = Serialize(_editorForm.Config);
+					result = true;
+				}
+				_editorForm.ValidatingConfig -= OnValidatingConfig;
+			}
+			_editorForm = null;
+			return result;
+		}
+
 		private void OnValidatingConfig(object sender, System.ComponentModel.CancelEventArgs e) {
 			if (_validatorService != null) {
 				var xmlElem = Serialize(_editorForm.Config);
@@ -41,6 +60,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications {
 			return configElement;
 		}
 
+		internal
 		static EditObject Deserialize(XmlElement configElement) {
 			EditObject config = null;
 			if (configElement != null) {
