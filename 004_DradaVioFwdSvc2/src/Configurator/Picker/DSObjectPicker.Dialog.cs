@@ -85,7 +85,7 @@ namespace DradaVio.FwdSvc2.Configurator.Picker
 			}
 			catch (Exception x)
 			{
-				MessageBox.Show(x.Message, "Object Picker", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show("The directory object picker could not be shown:" + Environment.NewLine + x.Message, "Object Picker", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 			}
 		}

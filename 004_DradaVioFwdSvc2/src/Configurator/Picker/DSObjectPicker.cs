@@ -16,7 +16,8 @@ namespace DradaVio.FwdSvc2.Configurator.Picker
 		private const string CFSTR_DSOP_DS_SELECTION_LIST = "CFSTR_DSOP_DS_SELECTION_LIST";
 		[DllImport("User32.Dll", CharSet=CharSet.Ansi)]
 		private static extern int RegisterClipboardFormat(string lpszFormat);
-		static readonly short ClipboardFormatId = (short)RegisterClipboardFormat(CFSTR_DSOP_DS_SELECTION_LIST);
+		// Read when the dialog runs, not at type load: user32 exists only on Windows.
+		static short ClipboardFormatId { get { return (short)RegisterClipboardFormat(CFSTR_DSOP_DS_SELECTION_LIST); } }
 
 		[DllImport("kernel32.Dll")]
 		private static extern IntPtr GlobalLock(IntPtr hMem);

@@ -19,7 +19,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters
     {
       var add = new Button { Text = "+", Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(348, 12), Size = new Size(24, 23) };
       var remove = new Button { Text = "-", Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(348, 41), Size = new Size(24, 23) };
-      var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(216, 297) };
+      var ok = new Button { Text = "OK", Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(216, 297) };
       var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(297, 297) };
       add.Click += (s, e) => { _list.SelectedItem = _config.AddNew(); };
       remove.Click += (s, e) => { if (_list.SelectedItem != null) _config.Remove((FDCMask)_list.SelectedItem); };
@@ -61,6 +61,10 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters
       {
         MessageBox.Show(this, error, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         DialogResult = DialogResult.None;
+      }
+      else
+      {
+        DialogResult = DialogResult.OK; // not on the button: Mono closes a dialog as soon as a button sets one
       }
     }
   }

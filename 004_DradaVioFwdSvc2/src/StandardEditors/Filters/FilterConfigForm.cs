@@ -19,7 +19,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters
 
     public FilterConfigForm()
     {
-      var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(216, 277) };
+      var ok = new Button { Text = "OK", Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(216, 277) };
       var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(297, 277) };
       ok.Click += OnOKClick;
       _grid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -61,6 +61,10 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters
       {
         MessageBox.Show(this, error, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         DialogResult = DialogResult.None;
+      }
+      else
+      {
+        DialogResult = DialogResult.OK; // not on the button: Mono closes a dialog as soon as a button sets one
       }
     }
   }

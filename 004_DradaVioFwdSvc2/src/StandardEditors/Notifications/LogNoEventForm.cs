@@ -34,6 +34,7 @@ partial class LogNoEventForm : Form, INotificationConfigEditorForm<LogNoEventCon
 			if (!_config.CleanupEnabled) {
 				_config.KeepDays = 0;
 			}
+			this.DialogResult = DialogResult.OK; // not on btnOK: Mono closes a dialog as soon as a button sets one
 		}
 		else {
 			this.DialogResult = DialogResult.None;

@@ -96,7 +96,6 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
             // btnOK
             // 
             this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Location = new System.Drawing.Point(421, 365);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(75, 23);
@@ -396,7 +395,6 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
             // 
             this.pgSource.Controls.Add(this.gbSource);
             this.pgSource.Controls.Add(this.gbRecipients);
-            this.errorProvider.SetIconAlignment(this.pgSource, System.Windows.Forms.ErrorIconAlignment.TopRight);
             this.pgSource.Location = new System.Drawing.Point(4, 22);
             this.pgSource.Name = "pgSource";
             this.pgSource.Padding = new System.Windows.Forms.Padding(3);

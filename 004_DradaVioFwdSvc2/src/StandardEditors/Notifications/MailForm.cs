@@ -49,6 +49,10 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
             bindingSource.DataSource = Config;
 
             recipientBindingSource.DataSource = Config.To;
+            // Mono maps the grid's columns to the item properties only when the grid's own data
+            // source is set, so it is set again for the recipients' list.
+            dg.DataSource = null;
+            dg.DataSource = recipientBindingSource;
 
             // Empty template names fall back to the value in the InitValueAttribute on the
             // matching MailConfig property.
@@ -225,10 +229,12 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
                     _config.UserName = null;
                     _config.Password = null;
                 }
+                // btnOK carries no DialogResult (Mono closes a dialog as soon as a button sets
+                // one), so the dialog closes only here.
+                DialogResult = System.Windows.Forms.DialogResult.OK;
             }
             else
             {
-                // btnOK carries DialogResult.OK; resetting it to None keeps the dialog open.
                 DialogResult = System.Windows.Forms.DialogResult.None;
             }
         }

@@ -43,10 +43,8 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 
         private void OnOKClick(object sender, EventArgs e)
         {
-            if(!ValidateChildren())
-            {
-                DialogResult = DialogResult.None;
-            }
+            // btnOK carries no DialogResult: Mono closes a dialog as soon as a button sets one.
+            DialogResult = ValidateChildren() ? DialogResult.OK : DialogResult.None;
         }
 
         private void OnCancelClick(object sender, EventArgs e)

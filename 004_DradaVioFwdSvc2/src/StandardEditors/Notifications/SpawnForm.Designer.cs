@@ -48,7 +48,6 @@ partial class SpawnForm {
 		this.btnCancel.UseVisualStyleBackColor = true;
 		// btnOK
 		this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-		this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 		this.btnOK.Location = new System.Drawing.Point(421, 239);
 		this.btnOK.Name = "btnOK";
 		this.btnOK.Size = new System.Drawing.Size(75, 23);

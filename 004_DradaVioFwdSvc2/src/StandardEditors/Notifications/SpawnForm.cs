@@ -22,9 +22,8 @@ partial class SpawnForm : Form, INotificationConfigEditorForm<SpawnConfig> {
 	}
 
 	private void OnOKClick(object sender, EventArgs e) {
-		if (!ValidateChildren(ValidationConstraints.Visible)) {
-			this.DialogResult = DialogResult.None;
-		}
+		// btnOK carries no DialogResult: Mono closes a dialog as soon as a button sets one.
+		this.DialogResult = ValidateChildren(ValidationConstraints.Visible) ? DialogResult.OK : DialogResult.None;
 	}
 
 	private void OnModuleButtonClick(object sender, EventArgs e) {
