@@ -28,6 +28,13 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters
       _list.Location = new Point(12, 12);
       _list.Size = new Size(330, 108);
       _list.SelectedIndexChanged += (s, e) => { _grid.SelectedObject = _list.SelectedItem; };
+      _grid.PropertyValueChanged += (s, e) =>
+      {
+        // Mono's list box keeps the old text of a changed item; listing the masks anew shows it.
+        int index = _list.SelectedIndex;
+        _config.ResetBindings();
+        _list.SelectedIndex = index;
+      };
       _grid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
       _grid.Location = new Point(12, 126);
       _grid.Size = new Size(360, 161);
