@@ -49,18 +49,22 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
             bindingSource.DataSource = Config;
 
             recipientBindingSource.DataSource = Config.To;
+            // Mono maps the grid's columns to the item properties only when the grid's own data
+            // source is set, so it is set again for the recipients' list.
+            dg.DataSource = null;
+            dg.DataSource = recipientBindingSource;
 
             // Empty template names fall back to the value in the InitValueAttribute on the
             // matching MailConfig property.
             if(string.IsNullOrEmpty(Config.SubjectXslFileName))
             {
-                string defaultSubjectXsl = ((InitValueAttribute)Attribute.GetCustomAttribute(Config.GetType().GetProperty("SubjectXslFileName"), typeof(InitValueAttribute))).Value;
+                string defaultSubjectXsl = ((InitValueAttribute)System.Attribute.GetCustomAttribute(Config.GetType().GetProperty("SubjectXslFileName"), typeof(InitValueAttribute))).Value;
                 Config.SubjectXslFileName = defaultSubjectXsl;
             }
 
             if(string.IsNullOrEmpty(Config.BodyXslFileName))
             {
-                string defaultBodyXsl = ((InitValueAttribute)Attribute.GetCustomAttribute(Config.GetType().GetProperty("BodyXslFileName"), typeof(InitValueAttribute))).Value;
+                string defaultBodyXsl = ((InitValueAttribute)System.Attribute.GetCustomAttribute(Config.GetType().GetProperty("BodyXslFileName"), typeof(InitValueAttribute))).Value;
                 Config.BodyXslFileName = defaultBodyXsl;
             }
 
@@ -147,11 +151,18 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
             // directory entry, which is disposed after use.
             if(info != null && !string.IsNullOrEmpty(info.Name) && info.Class == "User")
             {
-                using(DirectoryEntry ent = new DirectoryEntry(info.ADsPath))
+                try
                 {
-                    string address = MailConfig.CreateMailAddress(ent).ToString();
+                    using(DirectoryEntry ent = new DirectoryEntry(info.ADsPath))
+                    {
+                        string address = MailConfig.CreateMailAddress(ent).ToString();
 
-                    tbFrom.Text = address;
+                        tbFrom.Text = address;
+                    }
+                }
+                catch(Exception x)
+                {
+                    MessageBox.Show(this, x.Message, "Active Directory", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -218,10 +229,12 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
                     _config.UserName = null;
                     _config.Password = null;
                 }
+                // btnOK carries no DialogResult (Mono closes a dialog as soon as a button sets
+                // one), so the dialog closes only here.
+                DialogResult = System.Windows.Forms.DialogResult.OK;
             }
             else
             {
-                // btnOK carries DialogResult.OK; resetting it to None keeps the dialog open.
                 DialogResult = System.Windows.Forms.DialogResult.None;
             }
         }
@@ -335,8 +348,8 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 
         private void OnRecipientBindingSourceListChanged(object sender, ListChangedEventArgs e)
         {
-            // Acts only on the initial call from OnLoad or when an item is deleted.
-            if(sender == null || e.ListChangedType == ListChangedType.ItemDeleted)
+            // Acts on the initial call from OnLoad and when an item is added or deleted.
+            if(sender == null || e.ListChangedType == ListChangedType.ItemDeleted || e.ListChangedType == ListChangedType.ItemAdded)
             {
                 btnRecipientRemove.Enabled = (recipientBindingSource.Count > 0);
             }
