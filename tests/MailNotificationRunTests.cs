@@ -38,35 +38,20 @@ namespace DradaVio.FwdSvc2.Tests
 		[Fact]
 		public void CreatedFilesArriveByMail()
 		{
-			var listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			var received = new StringBuilder();
-			var smtp = new Process { StartInfo = new ProcessStartInfo(File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port) { UseShellExecute = false, RedirectStandardOutput = true } };
-			smtp.OutputDataReceived += (s, e) => { lock (received) received.AppendLine(e.Data); };
-			smtp.Start();
-			smtp.BeginOutputReadLine();
-			try
+			using (var smtp = new SmtpServer())
 			{
 				string watched = ServiceRun.NewFolder();
-				using (var run = new ServiceRun(string.Format(Config, watched, port)))
+				using (var run = new ServiceRun(string.Format(Config, watched, smtp.Port)))
 				{
 					Assert.True(run.WaitFor("Started thread", 10000), run.Output);
 					File.WriteAllText(Path.Combine(watched, "report.txt"), "one");
 					Assert.True(run.WaitFor("Notification is sent: Count=1", 10000), run.Output);
 				}
 				Thread.Sleep(500);
-				string mail;
-				lock (received) mail = received.ToString();
+				string mail = smtp.Received;
 				Assert.Contains("Subject: Folder Watchdog Service 2: 1 event(s) in Outbox", mail);
 				Assert.Contains("<td>Created</td><td>report.txt</td>", mail);
 				Assert.DoesNotContain("<td>Changed</td>", mail);
-			}
-			finally
-			{
-				smtp.Kill();
-				smtp.WaitForExit();
 			}
 		}
 	}

@@ -158,39 +158,16 @@ namespace DradaVio.FwdSvc2.Tests
 		[Fact]
 		public void ValidationSendsATestMailOrReturnsTheError()
 		{
-			int port = FreePort();
-			var smtp = new Process
+			using (var smtp = new SmtpServer())
+			using (var run = new ServiceRun(null))
 			{
-				StartInfo = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port)
-				{
-					UseShellExecute = false,
-					RedirectStandardOutput = true
-				}
-			};
-			var received = new StringBuilder();
-			smtp.OutputDataReceived += (s, e) => { lock (received) received.AppendLine(e.Data); };
-			smtp.Start();
-			smtp.BeginOutputReadLine();
-			try
-			{
-				using (var run = new ServiceRun(null))
-				{
-					IServiceController controller = Connect(run);
-					controller.ValidateNotification(Mail("127.0.0.1:" + port));
-					Thread.Sleep(500);
-					lock (received)
-					{
-						Assert.Contains("Subject: Test message from Folder Watchdog Service 2.", received.ToString());
-						Assert.Contains("To: admin@example.org", received.ToString());
-					}
+				IServiceController controller = Connect(run);
+				controller.ValidateNotification(Mail("127.0.0.1:" + smtp.Port));
+				Thread.Sleep(500);
+				Assert.Contains("Subject: Test message from Folder Watchdog Service 2.", smtp.Received);
+				Assert.Contains("To: admin@example.org", smtp.Received);
 
-					Assert.Throws<SocketException>(() => controller.ValidateNotification(Mail("nosuchhost.invalid")));
-				}
-			}
-			finally
-			{
-				smtp.Kill();
-				smtp.WaitForExit();
+				Assert.Throws<SocketException>(() => controller.ValidateNotification(Mail("nosuchhost.invalid")));
 			}
 		}
 
@@ -215,15 +192,6 @@ namespace DradaVio.FwdSvc2.Tests
 				"\" subjectXslFileName=\"SampleMailSubject.xslt\" bodyXslFileName=\"SampleMailBody.xslt\">" +
 				"<from address=\"fwdsvc@example.org\" /><to address=\"admin@example.org\" /></m:mail>");
 			return new notification { type = MailType, Any = doc.DocumentElement };
-		}
-
-		private static int FreePort()
-		{
-			var listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
 		}
 	}
 }

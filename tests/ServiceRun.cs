@@ -143,7 +143,7 @@ namespace DradaVio.FwdSvc2.Tests
 		[System.Runtime.InteropServices.DllImport("libc", SetLastError = true)]
 		private static extern int rename(string from, string to);
 
-		private static int FreePort()
+		public static int FreePort()
 		{
 			var listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
