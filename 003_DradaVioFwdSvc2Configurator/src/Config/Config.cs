@@ -32,4 +32,13 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 		[LDisplayName ("MaskMode_Regex")]
 		Regex = 1
 	}
+
+	/// <summary>
+	/// This interface is a marker that tells us that the notification
+	/// type is a remote validator service.
+	/// </summary>
+	internal interface INotificationConfigValidatorService
+	{
+		void Validate (XmlElement configElement);
+	}
 }

@@ -105,7 +105,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 		/// Hands the editor the grid's services plus a validator that has the service test the
 		/// settings being edited.
 		/// </summary>
-		sealed class NotificationValidator : IServiceProvider, INotificationConfigValidatorService
+		sealed class NotificationValidator : IServiceProvider, CommonRuntime.Notification.INotificationConfigValidatorService
 		{
 			readonly IServiceProvider _provider;
 			readonly Notification _notification;
@@ -118,7 +118,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 
 			public object GetService(Type serviceType)
 			{
-				if (serviceType == typeof(INotificationConfigValidatorService))
+				if (serviceType == typeof(CommonRuntime.Notification.INotificationConfigValidatorService))
 					return this;
 				return _provider == null ? null : _provider.GetService(serviceType);
 			}
