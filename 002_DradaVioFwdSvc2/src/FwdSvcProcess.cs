@@ -2,7 +2,8 @@
  * Runs the folder watch as one process object. Start reads the current configuration from
  * FwdSvcConfig, starts one WatchThread per valid item, all sharing one stop event, and arms a
  * one-second timer that checks whether the threads have signaled that they stopped. Stop disposes
- * the timer, signals the shared event, waits for each thread and raises Stopped. Every early exit
+ * the timer, signals the shared event, waits for each thread, disposes the items' filters and
+ * notifications, clears the cached configuration and raises Stopped. Every early exit
  * in Start goes through Stop, so Stopped is raised whenever watching cannot begin.
  */
 using DradaVio.FwdSvc2.CommonRuntime.Log;
@@ -150,7 +151,7 @@ namespace DradaVio.FwdSvc2
         /// </summary>
         public bool IsWatching
         {
-            get { return _threads != null; }
+            get { return _threads != null && _threads.Count > 0; }
         }
 
         public void Stop()

@@ -101,12 +101,12 @@ namespace DradaVio.FwdSvc2 {
         }
 
         /// <summary>
-        /// Logs the fault, then kills the process outright so a broken service does not linger.
+        /// Logs the fault, then ends the process outright so a broken service does not linger.
         /// </summary>
         private static void OnDomainUnhandledException(object sender,UnhandledExceptionEventArgs e) {
             Exception ex = (Exception)e.ExceptionObject;
             Logger.Error(ex,"Application has encountered an unhandled exception!");
-            // Unsubscribes first so a failure during logging or kill is not reported again.
+            // Unsubscribes first so a failure during logging or exit is not reported again.
             AppDomain.CurrentDomain.UnhandledException -= OnDomainUnhandledException;
             s_retCode = 1;
             // Ends the process at once with s_retCode as its exit code.

@@ -238,8 +238,8 @@ namespace DradaVio.FwdSvc2
                     {
                         notify = ShouldNotify();
                         list = _list;
-                        // Nulling the field gives the next event a fresh list, so the filters
-                        // and notifications here work on a batch that no other thread touches.
+                        // Nulling the field gives the next event a fresh list, so the notifications
+                        // here work on a batch that no other thread touches.
                         _list = null;
                     }
                     // Each notification filters its own copy of the batch.
