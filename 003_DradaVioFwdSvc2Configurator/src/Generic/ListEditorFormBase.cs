@@ -494,12 +494,22 @@ namespace DradaVio.FwdSvc2.Configurator.Generic
         }
 
         /// <summary>
-        /// A blank placeholder for the arrow images of the design-time CollectionEditor's
-        /// resources, which Mono does not have.
+        /// Reuses the arrow images from the design-time CollectionEditor's resources so these
+        /// buttons look like the standard collection editor's; Mono has none, and gets a blank
+        /// placeholder.
         /// </summary>
         static Image GetButtonImageFromSystemDesign(string buttonName)
         {
-            return new Bitmap(16, 16);
+            Type systemDesignTypeConverter = typeof(CollectionEditor);
+            ComponentResourceManager resourceManager = new ComponentResourceManager(systemDesignTypeConverter);
+            try
+            {
+                return (Image)resourceManager.GetObject(string.Format("{0}.Image", buttonName));
+            }
+            catch (System.Resources.MissingManifestResourceException)
+            {
+                return new Bitmap(16, 16);
+            }
         }
 
         #endregion

@@ -136,8 +136,8 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 					string datePart = file.Name.Substring(LogFileNamePrefix.Length,
 						file.Name.Length - LogFileNamePrefix.Length - LogFileNameSuffix.Length);
 					// Other files may match the name pattern; only names with a date count.
-DateTime checkDate;
-if (datePart.Length == 8 && DateTime.TryParseExact(datePart, "yyyyMMdd", null, DateTimeStyles.None, out checkDate))
+					DateTime checkDate;
+					if (datePart.Length == 8 && DateTime.TryParseExact(datePart, "yyyyMMdd", null, DateTimeStyles.None, out checkDate))
 					{
 						TimeSpan iTS = _logCleanupTimestamp.Date - checkDate.Date;
 						if (iTS.Days > KeepDays)
