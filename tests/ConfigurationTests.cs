@@ -35,6 +35,14 @@ namespace DradaVio.FwdSvc2.Tests
 		}
 
 		[Fact]
+		public void AnUnknownFilterTypeIsNamed()
+		{
+			var ex = Assert.ThrowsAny<System.Exception>(() => Load("<watchedItems><watchedItem path=\"" + Path.GetTempPath() + "\"><filters>" +
+				"<filter type=\"DradaVio.FwdSvc2.StandardFilters.NoSuchFilter, StandardFilters\" /></filters></watchedItem></watchedItems>"));
+			Assert.Contains("DradaVio.FwdSvc2.StandardFilters.NoSuchFilter", ex.Message);
+		}
+
+		[Fact]
 		public void ItemsConvertBackToTheirStoredForm()
 		{
 			string folder = Path.GetTempPath();

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -21,7 +22,7 @@ namespace DradaVio.FwdSvc2.Tests
     <watchedItem label=""Outbox"" path=""{0}"">
       <notifications>
         <notification type=""DradaVio.FwdSvc2.StandardNotifications.MailNotification, StandardNotifications"">
-          <mail xmlns=""http://mirazo.com/fwdsvc2/NotificationConfigMail.xsd"" smtpHost=""127.0.0.1:{1}"" sendInterval=""00:00:01""
+          <mail xmlns=""http://mirazo.com/fwdsvc2/NotificationConfigMail.xsd"" smtpHost=""127.0.0.1:{1}"" sendInterval=""00:00:03""
                 subjectXslFileName=""SampleMailSubject.xslt"" bodyXslFileName=""SampleMailBody.xslt"">
             <from xmlns="""" address=""fwdsvc@localhost"" />
             <to xmlns="""" address=""admin@localhost"" />
@@ -44,14 +45,18 @@ namespace DradaVio.FwdSvc2.Tests
 				using (var run = new ServiceRun(string.Format(Config, watched, smtp.Port)))
 				{
 					Assert.True(run.WaitFor("Started thread", 10000), run.Output);
-					File.WriteAllText(Path.Combine(watched, "report.txt"), "one");
-					Assert.True(run.WaitFor("Notification is sent: Count=1", 10000), run.Output);
+					// Ten rows: one HTML line would pass the SMTP line limit of 1000 characters.
+					for (int i = 0; i < 10; i++)
+						File.WriteAllText(Path.Combine(watched, "report" + i + ".txt"), "one");
+					Assert.True(run.WaitFor("Notification is sent: Count=10", 10000), run.Output);
 				}
 				Thread.Sleep(500);
 				string mail = smtp.Received;
-				Assert.Contains("Subject: Folder Watchdog Service 2: 1 event(s) in Outbox", mail);
-				Assert.Contains("<td>Created</td><td>report.txt</td>", mail);
-				Assert.DoesNotContain("<td>Changed</td>", mail);
+				string body = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Match(mail, @"\n\n([A-Za-z0-9+/=\n]+)-+ END MESSAGE").Groups[1].Value));
+				Assert.Contains("Subject: Folder Watchdog Service 2: 10 event(s) in Outbox", mail);
+				for (int i = 0; i < 10; i++)
+					Assert.Contains("<td>Created</td><td>report" + i + ".txt</td>", body);
+				Assert.DoesNotContain("<td>Changed</td>", body);
 			}
 		}
 	}

@@ -64,6 +64,35 @@ namespace DradaVio.FwdSvc2.Tests
 		}
 
 		[Fact]
+		public void StopWhileFilesArriveEndsCleanly()
+		{
+			string logs = ServiceRun.NewFolder();
+			string[] watched = Enumerable.Range(0, 12).Select(i => ServiceRun.NewFolder()).ToArray();
+			string items = string.Concat(watched.Select((w, i) => string.Format(
+				"<watchedItem label=\"Item{0}\" path=\"{1}\"><notifyFilter>fileName</notifyFilter><notifyFilter>lastWrite</notifyFilter><notifications>" +
+				"<notification type=\"DradaVio.FwdSvc2.StandardNotifications.LogNotification, StandardNotifications\">" +
+				"<log xmlns=\"http://mirazo.com/fwdsvc2/NotificationConfigLog.xsd\" enabled=\"true\" logFolder=\"{2}\" logPrefix=\"item{0}_\" />" +
+				"</notification></notifications></watchedItem>", i, w, logs)));
+			using (var run = new ServiceRun("<fwdsvc xmlns=\"http://mirazo.com/fwdsvc2/ServiceConfig.xsd\"><watchedItems>" + items + "</watchedItems></fwdsvc>"))
+			{
+				Assert.True(run.WaitFor("Started thread", 10000), run.Output);
+				// Twelve items and a file in each every 10 ms keep the log timers busy while they stop.
+				var writer = new Thread(() =>
+				{
+					for (int n = 0; n < 300; n++, Thread.Sleep(10))
+						foreach (string folder in watched)
+							File.WriteAllText(Path.Combine(folder, n + ".txt"), "x");
+				});
+				writer.Start();
+				Thread.Sleep(1500);
+				string output = run.Stop();
+				writer.Join();
+				Assert.DoesNotContain("unhandled exception", output);
+				Assert.Equal(0, run.ExitCode);
+			}
+		}
+
+		[Fact]
 		public void WithoutConfigFileNoFolderIsWatched()
 		{
 			using (var run = new ServiceRun(null))

@@ -73,6 +73,11 @@ namespace DradaVio.FwdSvc2.Tests
 			get { lock (_output) return _output.ToString(); }
 		}
 
+		public int ExitCode
+		{
+			get { return _process.ExitCode; }
+		}
+
 		public string Url
 		{
 			get { return "tcp://127.0.0.1:" + Port + "/Controller.rem"; }

@@ -123,7 +123,8 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Filter
 
 				foreach (filter filter in filters.filter)
 				{
-					Type filterType = (Type) typeConverter.ConvertFrom(filter.type);
+					// Mono's converter gives null for a type it cannot load, where .NET's throws.
+					Type filterType = (Type) typeConverter.ConvertFrom(filter.type) ?? Type.GetType(filter.type, true);
 					IFilter instance = (filter.Any == null) ? (IFilter) Activator.CreateInstance(filterType) : (IFilter) Activator.CreateInstance(filterType, filter.Any);
 					result.Add(instance);
 				}

@@ -114,7 +114,15 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 
 		private void OnLogTimerElapsed(object state)
 		{
-			_logTimer.Change(Timeout.Infinite, Timeout.Infinite);
+			// A run already queued when Stop disposed the timer finds it null and ends.
+			lock (_entriesLock)
+			{
+				if (_logTimer == null)
+				{
+					return;
+				}
+				_logTimer.Change(Timeout.Infinite, Timeout.Infinite);
+			}
 			try
 			{
 				NotificationEntryList entries;
@@ -165,9 +173,12 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 			}
 			finally
 			{
-				if (_logTimer != null)
+				lock (_entriesLock)
 				{
-					_logTimer.Change(500, Timeout.Infinite);
+					if (_logTimer != null)
+					{
+						_logTimer.Change(500, Timeout.Infinite);
+					}
 				}
 			}
 		}
@@ -182,11 +193,14 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 					_logCleanupTimer = null;
 					Logger.Info("Log cleanup timer stopped.");
 				}
-				if (_logTimer != null)
+				lock (_entriesLock)
 				{
-					_logTimer.Dispose();
-					_logTimer = null;
-					Logger.Info("Log timer stopped.");
+					if (_logTimer != null)
+					{
+						_logTimer.Dispose();
+						_logTimer = null;
+						Logger.Info("Log timer stopped.");
+					}
 				}
 			}
 		}

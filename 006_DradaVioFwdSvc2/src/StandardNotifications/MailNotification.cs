@@ -130,13 +130,19 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
             long msSendInvterval = (long)SendInterval.TotalMilliseconds;
             if (msSendInvterval < 1000)
                 msSendInvterval = 1000;
-            _timer.Change(msSendInvterval, Timeout.Infinite);
+            // After Stop the timer is null: a send still running then does not re-arm it.
+            lock (_entriesLock) {
+                if (_timer != null)
+                    _timer.Change(msSendInvterval, Timeout.Infinite);
+            }
         }
 
         protected override void StopNotifying() {
-            if (_timer != null) {
-                _timer.Dispose();
-                _timer = null;
+            lock (_entriesLock) {
+                if (_timer != null) {
+                    _timer.Dispose();
+                    _timer = null;
+                }
             }
         }
 
@@ -334,6 +340,8 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                 message.SubjectEncoding = Encoding.UTF8;
                 message.Subject = subject;
                 message.Body = body;
+                // The body is sent encoded, in lines that keep to the SMTP limit of 1000 characters.
+                message.BodyEncoding = Encoding.UTF8;
                 message.IsBodyHtml = true;
                 message.Headers.Add("X-Sender", AssemblyProduct);
                 Logger.Info("Message is being sent.");

@@ -166,9 +166,11 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
         }
 
         protected override void StopNotifying() {
-            if (_timer != null) {
-                _timer.Dispose();
-                _timer = null;
+            lock (_entriesLock) {
+                if (_timer != null) {
+                    _timer.Dispose();
+                    _timer = null;
+                }
             }
         }
 
@@ -177,7 +179,12 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
             if (interval < 1000) {
                 interval = 1000;
             }
-            _timer.Change(interval, Timeout.Infinite);
+            // After Stop the timer is null: a spawn still running then does not re-arm it.
+            lock (_entriesLock) {
+                if (_timer != null) {
+                    _timer.Change(interval, Timeout.Infinite);
+                }
+            }
         }
 
         internal sealed class SpawnNotificationTypeConverter : TypeConverter {
