@@ -5,6 +5,7 @@ using System.IO;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
+using System.Windows.Forms;
 using System.Xml;
 using DradaVio.FwdSvc2.CommonRuntime;
 using DradaVio.FwdSvc2.Configurator;
@@ -56,7 +57,8 @@ namespace DradaVio.FwdSvc2.Tests
 	}
 
 	/// <summary>
-	/// Each job of the configurator's main window through Manager against the service.
+	/// Each job of the configurator's main window through Manager against the service, and edits
+	/// in the shown main window and editor dialogs.
 	/// </summary>
 	public class ConfiguratorManagerTests : IClassFixture<ConfiguratorFixture>
 	{
@@ -142,6 +144,66 @@ namespace DradaVio.FwdSvc2.Tests
 			// The log notification has no test of its own: the service's NotificationBase.Validate throws.
 			Assert.True(Work(Manager.ValidateNotificationWorker, p, out message));
 			Assert.IsType<NotImplementedException>(p.Exception);
+		}
+
+		private static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control child in parent.Controls)
+			{
+				T found = child as T ?? Find<T>(child);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		private static GridItem Find(GridItem parent, string label)
+		{
+			foreach (GridItem child in parent.GridItems)
+			{
+				GridItem found = child.Label == label ? child : Find(child, label);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Types text into the grid's row, as a user does, without committing it.
+		/// </summary>
+		private static TextBox TypeInGrid(PropertyGrid grid, string label, string text)
+		{
+			GridItem root = grid.SelectedGridItem;
+			while (root.Parent != null)
+			{
+				root = root.Parent;
+			}
+			grid.SelectedGridItem = Find(root, label);
+			TextBox box = Find<TextBox>(grid);
+			box.Focus();
+			box.Text = text;
+			return box;
+		}
+
+		[Fact]
+		public void AGridEditKeepsTheItemSelected()
+		{
+			_f.Form.Show();
+			// Not saved; with a single item Mono keeps the selection.
+			_f.Form._collection.Add(new WatchedItem { Label = "Second", Path = _f.Watched });
+			var list = (ListBox)_f.Form.Controls.Find("lbItems", true)[0];
+			list.SelectedIndex = 0;
+			var grid = Find<PropertyGrid>(_f.Form);
+			TextBox box = TypeInGrid(grid, "Label", "Edited");
+			Message enter = Message.Create(box.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.Enter, IntPtr.Zero);
+			Assert.True(box.PreProcessMessage(ref enter));
+			Assert.Equal("Edited", _f.Form._collection[0].Label);
+			Assert.Equal(0, list.SelectedIndex);
+			Assert.Same(_f.Form._collection[0], grid.SelectedObject);
 		}
 	}
 }

@@ -231,11 +231,14 @@ namespace DradaVio.FwdSvc2.Configurator
 		}
 
 		/// <summary>
-		/// Re-reads the items' texts (a label or path may have changed).
+		/// Re-reads the items' texts (a label or path may have changed) and selects the same item
+		/// again: on Mono the refresh drops the selection without raising SelectedIndexChanged.
 		/// </summary>
 		void RefreshList()
 		{
+			int index = lbItems.SelectedIndex;
 			((CurrencyManager)BindingContext[_collection]).Refresh();
+			lbItems.SelectedIndex = index;
 		}
 
 		void ShowError()

@@ -8,7 +8,8 @@ using Xml = DradaVio.FwdSvc2.Config.Xml;
 namespace DradaVio.FwdSvc2.Configurator.Config
 {
     /// <summary>
-    /// When the watched item is active: only within its intervals while the schedule is enabled.
+    /// The periods that an item in NoEvent mode checks for events, while the schedule is enabled;
+    /// an item in Event mode reports events at all times.
     /// </summary>
     [TypeConverter(typeof(ScheduleTypeConverter))]
     internal sealed class Schedule : Base
