@@ -10,10 +10,14 @@ using System.Xml;
 using DradaVio.FwdSvc2.CommonRuntime;
 using DradaVio.FwdSvc2.Configurator;
 using DradaVio.FwdSvc2.Configurator.Config;
+using DradaVio.FwdSvc2.StandardEditors.Filters;
+using DradaVio.FwdSvc2.StandardEditors.Notifications;
+using DradaVio.FwdSvc2.StandardFilters;
 using Xunit;
 
 namespace DradaVio.FwdSvc2.Tests
 {
+	using LogForm = DradaVio.FwdSvc2.StandardEditors.Notifications.LogForm;
 	using Notification = DradaVio.FwdSvc2.Configurator.Config.Notification;
 
 	/// <summary>
@@ -204,6 +208,50 @@ namespace DradaVio.FwdSvc2.Tests
 			Assert.Equal("Edited", _f.Form._collection[0].Label);
 			Assert.Equal(0, list.SelectedIndex);
 			Assert.Same(_f.Form._collection[0], grid.SelectedObject);
+		}
+
+		[Fact]
+		public void ATypedNumberOfDaysToKeepIsSaved()
+		{
+			var log = new LogConfig { LogFolder = _f.Logs };
+			var noEvent = new LogNoEventConfig { LogFolder = _f.Logs };
+			TypeDaysToKeep(new LogForm { Config = log }, log);
+			TypeDaysToKeep(new LogNoEventForm { Config = noEvent }, noEvent);
+		}
+
+		private static void TypeDaysToKeep(Form form, LogConfigBase config)
+		{
+			using (form)
+			{
+				form.Show();
+				((CheckBox)form.Controls.Find("cbCleanupLogs", true)[0]).Checked = true;
+				form.Controls.Find("udKeepDays", true)[0].Text = "4";
+				((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+				Assert.True(config.CleanupEnabled);
+				Assert.Equal(4, config.KeepDays);
+			}
+		}
+
+		[Fact]
+		public void EnterInAFilterGridKeepsTheTypedValue()
+		{
+			using (var form = new ChangeCountForm { Config = new changeCount() })
+			{
+				form.Show();
+				TypeInGrid(Find<PropertyGrid>(form), "Count", "3");
+				form.AcceptButton.PerformClick();
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+				Assert.Equal(3, form.Config.count);
+			}
+			using (var form = new DownloadCompletedForm { Config = new FDCMaskCollection { new FDCMask() } })
+			{
+				form.Show();
+				TypeInGrid(Find<PropertyGrid>(form), "Value", "*.part");
+				form.AcceptButton.PerformClick();
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+				Assert.Equal("*.part", form.Config[0].Value);
+			}
 		}
 	}
 }

@@ -8,8 +8,9 @@ using Xml = DradaVio.FwdSvc2.Config.Xml;
 namespace DradaVio.FwdSvc2.Configurator.Config
 {
     /// <summary>
-    /// The periods that an item in NoEvent mode checks for events, while the schedule is enabled;
-    /// an item in Event mode reports events at all times.
+    /// The periods of a NoEvent item: while the schedule is enabled, the service reports each period
+    /// of its intervals that ends without events (the time outside them counts as one period). An
+    /// Event-mode item does not use it.
     /// </summary>
     [TypeConverter(typeof(ScheduleTypeConverter))]
     internal sealed class Schedule : Base

@@ -56,6 +56,10 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters
 
     private void OnOKClick(object sender, EventArgs e)
     {
+      // As a click on OK does first: Mono's grid commits the text in edit when the mouse is
+      // pressed elsewhere, and OK by Enter has no such press.
+      var press = Message.Create(((Control)sender).Handle, 0x201 /* WM_LBUTTONDOWN */, IntPtr.Zero, IntPtr.Zero);
+      Application.FilterMessage(ref press);
       string error = ((IDataErrorInfo)_edit).Error;
       if (!string.IsNullOrEmpty(error))
       {

@@ -24,6 +24,7 @@ partial class LogForm : Form, INotificationConfigEditorForm<LogConfig> {
 	}
 
 	private void OnLoad(object sender, EventArgs e) {
+		udKeepDays.Value = 1; // Mono's NumericUpDown reads no typed number before its value has changed once
 		logConfigBindingSource.DataSource = Config;
 		OnCleanupLogsClick(this, EventArgs.Empty);
 	}

@@ -18,6 +18,7 @@ partial class LogNoEventForm : Form, INotificationConfigEditorForm<LogNoEventCon
 	}
 
 	private void OnLoad(object sender, EventArgs e) {
+		udKeepDays.Value = 1; // Mono's NumericUpDown reads no typed number before its value has changed once
 		logConfigBindingSource.DataSource = Config;
 		OnCleanupLogsClick(this, EventArgs.Empty);
 	}
