@@ -158,7 +158,12 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Filter
 		/// </returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			var result = Count;
+			foreach (IFilter filter in this)
+			{
+				result = (result * 397) ^ ((filter == null) ? 0 : filter.GetHashCode());
+			}
+			return result;
 		}
 		#endregion
 	}

@@ -91,7 +91,7 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Generic
 		/// </returns>
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
 		{
-			var result = ((sourceType == typeof(RemoteEnum)) || (sourceType == typeof(RemoteEnum)));
+			var result = ((sourceType == typeof(RemoteEnum)) || (sourceType == typeof(LocalEnum)));
 			if (!result)
 			{
 				result = base.CanConvertFrom(context, sourceType);

@@ -34,8 +34,8 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Gui
 						var propType = propInfo.PropertyType;
 						if (typeof (IDataErrorInfo).IsAssignableFrom(propType))
 						{
-							var temp = (IDataErrorInfo) (propInfo.GetValue(o, null) ?? Activator.CreateInstance(propType));
-							var err = temp.Error;
+							var temp = (IDataErrorInfo) (propInfo.GetValue(o, null) ?? (propType.IsAbstract ? null : Activator.CreateInstance(propType)));
+							var err = (temp == null) ? null : temp.Error;
 							if (!string.IsNullOrEmpty(err))
 							{
 								sb.AppendLine(err);
@@ -145,7 +145,7 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Gui
 						foreach (object fromAttr in fromAttrs)
 						{
 							var temp = fromAttr as DefaultValueAttribute;
-							if (temp != null)
+							if ((temp != null) && propInfo.CanWrite)
 							{
 								propInfo.SetValue(instance, temp.Value, null);
 							}
