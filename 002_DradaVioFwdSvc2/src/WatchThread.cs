@@ -87,6 +87,7 @@ namespace DradaVio.FwdSvc2
             entry.Action = (CommonRuntime.Notification.Action)Enum.Parse(typeof(CommonRuntime.Notification.Action), e.ChangeType.ToString());
             entry.Name = e.Name;
             entry.TimeStamp = DateTime.Now;
+            entry.UTCTimeStamp = entry.TimeStamp.ToUniversalTime();
             entry.Path = WatchedItem.DirectoryPath;
             entry.Label = WatchedItem.Label;
             switch (e.ChangeType)
@@ -258,9 +259,11 @@ namespace DradaVio.FwdSvc2
             }
             finally
             {
-                // Also reached after an exception, so the watcher is stopped on every exit path.
+                // Also reached after an exception, so the watcher is stopped and released on every
+                // exit path.
                 if (_watcher.EnableRaisingEvents)
                     _watcher.EnableRaisingEvents = false;
+                _watcher.Dispose();
                 // Signals waiters that this thread is finished, whether it stopped normally or
                 // failed.
                 this.StoppedEvent.Set();
