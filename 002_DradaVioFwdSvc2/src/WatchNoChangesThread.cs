@@ -63,13 +63,14 @@ namespace DradaVio.FwdSvc2 {
             try {
                 WatchNoChangesThreadState current = new WatchNoChangesThreadState(_currentInterval, _previousInterval);
                 if (_lastSavedState == null || current != _lastSavedState) {
-                    _lastSavedState = current;
                     string s = GetSettingsFileName(WatchedItem);
                     using (FileStream stream = new FileStream(s, FileMode.Create, FileAccess.Write, FileShare.None))
                     using (BinaryWriter writer = new BinaryWriter(stream)) {
                         writer.Write(current.CurrentInterval);
                         writer.Write(current.PreviousInterval);
                     }
+                    // Only a finished write counts as saved; a failed one is tried again next time.
+                    _lastSavedState = current;
                 }
             }
             catch {
