@@ -158,9 +158,12 @@ namespace DradaVio.FwdSvc2
         {
             Logger.Info("Stop watch request received.");
 
-            if (_threadsAliveTimer != null)
+            // Taken from the field, so an alive-timer callback running now neither disposes it
+            // again nor stops a second time.
+            Timer aliveTimer = Interlocked.Exchange(ref _threadsAliveTimer, null);
+            if (aliveTimer != null)
             {
-                _threadsAliveTimer.Dispose();
+                aliveTimer.Dispose();
 
                 Logger.Info("'Threads are alive' timer stopped.");
             }
@@ -224,13 +227,15 @@ namespace DradaVio.FwdSvc2
 
         private void OnThreadsAliveTimerElapsed(Object state)
         {
-            if (_threads != null)
+            // Read once: Stop on another thread may null the field meanwhile.
+            List<WatchThread> threads = _threads;
+            if (threads != null)
             {
                 // Turns true at the first thread whose StoppedEvent is not yet signaled; null
                 // threads or null events are passed over.
                 bool allThreadsExited = false;
 
-                foreach (WatchThread thread in _threads)
+                foreach (WatchThread thread in threads)
                 {
                     if (thread != null && thread.StoppedEvent != null &&
                             !thread.StoppedEvent.WaitOne(0, false))
@@ -242,14 +247,14 @@ namespace DradaVio.FwdSvc2
                 }
 
                 // The flag is still false only when every listed thread has signaled; the timer is
-                // nulled before Stop so Stop does not dispose it again.
-                if (!allThreadsExited)
+                // taken from the field before Stop, so only the caller that gets it disposes it and
+                // stops.
+                Timer aliveTimer;
+                if (!allThreadsExited && (aliveTimer = Interlocked.Exchange(ref _threadsAliveTimer, null)) != null)
                 {
                     Logger.Info("Stopping because of all threads are dead.");
 
-                    _threadsAliveTimer.Dispose();
-
-                    _threadsAliveTimer = null;
+                    aliveTimer.Dispose();
 
                     Stop();
                 }
