@@ -134,7 +134,15 @@ namespace DradaVio.FwdSvc2.Notification {
                     LogFileNamePrefix,
                     LogFileNameSuffix);
                 DirectoryInfo di = new DirectoryInfo(LogFolder);
-                FileInfo[] files = di.GetFiles(pattern,SearchOption.TopDirectoryOnly);
+                FileInfo[] files;
+                // A log folder that cannot be read (missing, no access) is only logged: an
+                // exception leaving this timer callback would end the process.
+                try {
+                    files = di.GetFiles(pattern,SearchOption.TopDirectoryOnly);
+                } catch(Exception exc) {
+                    Logger.Warn("Can't list log folder {0} because of {1}",LogFolder,exc.Message);
+                    return;
+                }
                 foreach(FileInfo fi in files) {
                     // Cuts out the part between prefix and suffix; the length and exact parse then
                     // reject names that fit the wildcard but not the date format.

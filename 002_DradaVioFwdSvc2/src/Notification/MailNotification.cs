@@ -174,21 +174,27 @@ namespace DradaVio.FwdSvc2.Notification
         /// <summary>
         /// One-shot timer (period Infinite), re-armed at the end of OnTimerElapsed, so sends never
         /// overlap. Intervals under 1 s are raised to 1000 ms; for example, "00:00:00.2" waits 1000
-        /// ms.
+        /// ms. After Stop the timer is null: a send still running then does not re-arm it.
         /// </summary>
         private void StartTimer()
         {
             long ms = (long)SendInterval.TotalMilliseconds;
             if (ms < 1000) ms = 1000;
-            _timer.Change(ms, Timeout.Infinite);
+            lock (_entriesLock)
+            {
+                if (_timer != null) _timer.Change(ms, Timeout.Infinite);
+            }
         }
 
         protected override void StopNotifying()
         {
-            if (_timer != null)
+            lock (_entriesLock)
             {
-                _timer.Dispose();
-                _timer = null;
+                if (_timer != null)
+                {
+                    _timer.Dispose();
+                    _timer = null;
+                }
             }
         }
 
@@ -341,16 +347,17 @@ namespace DradaVio.FwdSvc2.Notification
                 {
                     XmlWriterSettings ws = new XmlWriterSettings();
                     ws.ConformanceLevel = ConformanceLevel.Auto;
-                    // The text is read from the buffer while the writer is still open. It may
-                    // therefore miss output still held by the writer or StreamWriter. Length, not
-                    // the buffer size, bounds the read because GetBuffer returns unused capacity
-                    // too.
+                    // The text is read from the buffer while the writer is still open, so the
+                    // writer and its StreamWriter are flushed first. The StreamWriter writes UTF-8.
+                    // Length, not the buffer size, bounds the read because GetBuffer returns unused
+                    // capacity too.
                     using (XmlWriter writer = XmlWriter.Create(
                         new StreamWriter(memResult), ws))
                     {
                         xsl.Transform(reader, writer);
+                        writer.Flush();
 
-                        text = System.Text.Encoding.Default.GetString(
+                        text = System.Text.Encoding.UTF8.GetString(
                             memResult.GetBuffer(), 0, (int)memResult.Length);
 
                     }
@@ -425,12 +432,14 @@ namespace DradaVio.FwdSvc2.Notification
             // CurrentPrincipal is set to the process Windows identity for the send and is always
             // restored in finally, even when sending throws.
             IPrincipal restorePrincipal = Thread.CurrentPrincipal;
+            SmtpClient client = null;
+            MailMessage message = null;
             try
             {
                 Thread.CurrentPrincipal = new WindowsPrincipal(
                         System.Security.Principal.WindowsIdentity.GetCurrent());
                 Logger.Info("Creating smtp client to {0}:{1}", SmtpHost, SmtpPort);
-                SmtpClient client = new SmtpClient(SmtpHost, SmtpPort);
+                client = new SmtpClient(SmtpHost, SmtpPort);
                 // Default credentials are used unless explicit credentials (or the sspi default
                 // credentials) were configured.
                 client.UseDefaultCredentials = true;
@@ -438,7 +447,7 @@ namespace DradaVio.FwdSvc2.Notification
                 client.EnableSsl = EnableSsl;
                 Logger.Info("Credentials are set to {0}", Credentials ?? (object)"(null)");
                 client.DeliveryMethod = SmtpDeliveryMethod.Network;
-                MailMessage message = new MailMessage();
+                message = new MailMessage();
                 message.From = From;
                 Logger.Info("From: {0}", From);
                 foreach (MailAddress to in To)
@@ -460,6 +469,9 @@ namespace DradaVio.FwdSvc2.Notification
             }
             finally
             {
+                // The message and the client are released after every send, failed or not.
+                if (message != null) message.Dispose();
+                if (client != null) client.Dispose();
                 Thread.CurrentPrincipal = restorePrincipal;
             }
         }
