@@ -76,6 +76,9 @@ namespace DradaVio.FwdSvc2.Tests
 			Assert.Single(batch);
 			Create("FilterItemCount", "<itemCount {0} count=\"2\" includeFolder=\"true\" />").Process(batch = Batch(folder, "a"));
 			Assert.Empty(batch);
+			// An item removed before the filter runs is counted in its folder.
+			Create("FilterItemCount", "<itemCount {0} count=\"2\" includeFiles=\"true\" />").Process(batch = Batch(folder, "a", "removed"));
+			Assert.Equal(new[] { "a", "removed" }, Names(batch));
 		}
 
 		[Fact]
@@ -86,6 +89,8 @@ namespace DradaVio.FwdSvc2.Tests
 			batch.Add(new NotificationEntry { Action = Action.Deleted, Name = "d.txt", Path = "/tmp" });
 			Create("FilterReName", "<reName {0} match=\"%5C.txt%24\" replace=\".log\" />").Process(batch);
 			Assert.Equal(new[] { "a.log", "b.txt.bak", "c.log", "d.txt" }, Names(batch));
+			Create("FilterReName", null).Process(batch = Batch("/tmp", "a.txt"));
+			Assert.Equal(new[] { "a.txt" }, Names(batch));
 		}
 
 		[Fact]
@@ -99,6 +104,8 @@ namespace DradaVio.FwdSvc2.Tests
 			Assert.Equal(new[] { "x.part", "done", "y.txt", "done1" }, Names(batch));
 			filter.Process(batch = Batch("/tmp", "z.part"));
 			Assert.Empty(batch);
+			Create("FilterDownloadCompleted", null).Process(batch = Batch("/tmp", "z.part"));
+			Assert.Equal(new[] { "z.part" }, Names(batch));
 		}
 
 		[Fact]
@@ -121,6 +128,13 @@ namespace DradaVio.FwdSvc2.Tests
 			minute.Process(later = new NotificationEntryList());
 			Assert.Empty(batch.Concat(later));
 			((System.IDisposable)minute).Dispose();
+
+			IFilter noTtl = Create("FilterStillExists", null);
+			noTtl.Process(batch = Batch(folder, "kept"));
+			Thread.Sleep(500);
+			noTtl.Process(later = new NotificationEntryList());
+			Assert.Equal(new[] { "kept" }, Names(batch).Concat(Names(later)).ToArray());
+			((System.IDisposable)noTtl).Dispose();
 		}
 	}
 }

@@ -76,7 +76,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
         {
             string testPath = (_fromRoot) ? entry.Path : System.IO.Path.Combine(entry.Path, entry.Name);
             DirectoryInfo d = new DirectoryInfo(testPath);
-            if ((new FileInfo(testPath).Attributes & FileAttributes.Directory) != FileAttributes.Directory)
+            if (!d.Exists)
             {
                 d = d.Parent;
                 testPath = d.FullName;

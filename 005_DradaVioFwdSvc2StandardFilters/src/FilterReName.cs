@@ -65,7 +65,8 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 		private void Process(NotificationEntry entry)
 		{
-            entry.Name = _reMatch.Replace(entry.Name, _replace);
+            if (_reMatch != null)
+                entry.Name = _reMatch.Replace(entry.Name, _replace);
 		}
 
 		#endregion

@@ -113,7 +113,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
                     if (fi.Exists)
                     {
                         kv.Value.Units++;
-                        if (kv.Value.Units > _interval.TotalMinutes)
+                        if ((_interval == null) || (kv.Value.Units > _interval.TotalMinutes))
                         {
                             if (_passed == null)
                                 _passed = new NotificationEntryList();

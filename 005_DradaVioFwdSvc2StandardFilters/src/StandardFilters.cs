@@ -339,7 +339,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 		bool AllWereHit
 		{
-			get { return _hit.Count == _masks.Length; }
+			get { return (_masks == null) || (_hit.Count == _masks.Length); }
 		}
 
 		public void Process(NotificationEntryList entries)
