@@ -500,7 +500,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 		protected static bool AreRepetitive(NotificationEntry e1, NotificationEntry e2)
 		{
-			return e1.Name == e2.Name;
+			return (e1.Name == e2.Name) && (e1.Path == e2.Path) && (e1.Action == e2.Action);
 		}
 	}
 
