@@ -339,7 +339,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 		bool AllWereHit
 		{
-			get { return _hit.Count == _masks.Length; }
+			get { return (_masks == null) || (_hit.Count == _masks.Length); }
 		}
 
 		public void Process(NotificationEntryList entries)
@@ -500,7 +500,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 		protected static bool AreRepetitive(NotificationEntry e1, NotificationEntry e2)
 		{
-			return e1.Name == e2.Name;
+			return (e1.Name == e2.Name) && (e1.Path == e2.Path) && (e1.Action == e2.Action);
 		}
 	}
 
