@@ -19,11 +19,12 @@ namespace DradaVio.FwdSvc2.Configurator
 		public TimeSpan Value
 		{
 			get { return new TimeSpan( (int)udHour.Value, (int)udMinute.Value, (int)udSecond.Value ); }
-			// Only the Hours, Minutes and Seconds components are shown, so days and milliseconds
-			// are dropped: 1 day 2 hours displays as 2:00:00.
+			// The whole hours are shown up to the hour maximum, so 24:00:00 (one day) shows again
+			// as entered; beyond it days are dropped (1 day 2 hours displays as 2:00:00), and
+			// milliseconds always are.
 			set
 			{
-				udHour.Value = value.Hours;
+				udHour.Value = (int)value.TotalHours <= udHour.Maximum ? (int)value.TotalHours : value.Hours;
 				udMinute.Value = value.Minutes;
 				udSecond.Value = value.Seconds;
 			}
