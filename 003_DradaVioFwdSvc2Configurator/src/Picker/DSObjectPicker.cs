@@ -113,8 +113,8 @@ namespace DradaVio.FwdSvc2.Configurator.Picker {
 			// the layout it receives.
 			_initInfo.cbSize = Marshal.SizeOf(_initInfo);
 			_initInfo.pwzTargetComputer = "";
-			// Exactly one scope entry; aDsScopeInfos is pointed at _scopeInitInfo at the end of
-			// this method.
+			// Exactly one scope entry; aDsScopeInfos is pointed at a copy of _scopeInitInfo at the
+			// end of this method.
 			_initInfo.cDsScopeInfos = 1;
 			_initInfo.cAttributesToFetch = 0;
 			_initInfo.apwzAttributeNames = IntPtr.Zero;
@@ -136,10 +136,12 @@ namespace DradaVio.FwdSvc2.Configurator.Picker {
 			_scopeInitInfo.FilterFlags.Uplevel.flMixedModeOnly = DSOP_UPLEVEL_FILTER_FLAGS.DSOP_FILTER_USERS;
 			_scopeInitInfo.FilterFlags.Uplevel.flNativeModeOnly = DSOP_UPLEVEL_FILTER_FLAGS.DSOP_FILTER_USERS;
 
-			// Points the single scope entry at this instance's own scope struct.
-			fixed (DSOP_SCOPE_INIT_INFO* ptr = &this._scopeInitInfo) {
-				this._initInfo.aDsScopeInfos = ptr;
+			// Points the single scope entry at a copy of this instance's scope struct in unmanaged
+			// memory, which the garbage collector does not move: allocated once, freed at Dispose.
+			if (this._initInfo.aDsScopeInfos == null) {
+				this._initInfo.aDsScopeInfos = (DSOP_SCOPE_INIT_INFO*)Marshal.AllocHGlobal(Marshal.SizeOf(this._scopeInitInfo));
 			}
+			*this._initInfo.aDsScopeInfos = this._scopeInitInfo;
 		}
 
 		/// <summary>
@@ -161,13 +163,17 @@ namespace DradaVio.FwdSvc2.Configurator.Picker {
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
-		protected override void Dispose(Boolean disposing) {
+		protected override unsafe void Dispose(Boolean disposing) {
 			if (disposing && components != null) {
 				components.Dispose();
 			}
 			if (disposing) {
 				// Drops the COM picker reference so its runtime wrapper can be released.
 				_instance = null;
+			}
+			if (_initInfo.aDsScopeInfos != null) {
+				Marshal.FreeHGlobal((IntPtr)_initInfo.aDsScopeInfos);
+				_initInfo.aDsScopeInfos = null;
 			}
 			base.Dispose(disposing);
 		}

@@ -34,12 +34,10 @@ namespace DradaVio.FwdSvc2.Configurator.Picker
 				}
 				if (_mustInit)
 				{
-					// The scope array is pinned for the call, so the picker reads a valid address.
-					fixed (DSOP_SCOPE_INIT_INFO* p = &_scopeInitInfo)
-					{
-						_initInfo.aDsScopeInfos = p;
-						_instance.Initialize(ref _initInfo);
-					}
+					// The options set since go to the scope entry's unmanaged memory, whose address
+					// does not move.
+					*_initInfo.aDsScopeInfos = _scopeInitInfo;
+					_instance.Initialize(ref _initInfo);
 					_mustInit = false;
 				}
 

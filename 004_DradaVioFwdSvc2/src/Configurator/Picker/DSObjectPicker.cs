@@ -74,8 +74,11 @@ namespace DradaVio.FwdSvc2.Configurator.Picker
 			_scopeInitInfo.FilterFlags.Uplevel.flMixedModeOnly = DSOP_UPLEVEL_FILTER_FLAGS.DSOP_FILTER_USERS;
 			_scopeInitInfo.FilterFlags.Uplevel.flNativeModeOnly = DSOP_UPLEVEL_FILTER_FLAGS.DSOP_FILTER_USERS;
 
-			fixed (DSOP_SCOPE_INIT_INFO* p = &_scopeInitInfo)
-				_initInfo.aDsScopeInfos = p;
+			// The scope entry lives in unmanaged memory, which the garbage collector does not move:
+			// allocated once, freed at Dispose.
+			if (_initInfo.aDsScopeInfos == null)
+				_initInfo.aDsScopeInfos = (DSOP_SCOPE_INIT_INFO*)Marshal.AllocHGlobal(Marshal.SizeOf(_scopeInitInfo));
+			*_initInfo.aDsScopeInfos = _scopeInitInfo;
 		}
 
 		private void InitializeComponent()
@@ -88,7 +91,7 @@ namespace DradaVio.FwdSvc2.Configurator.Picker
 			InitCOMData();
 		}
 
-		protected override void Dispose(bool disposing)
+		protected override unsafe void Dispose(bool disposing)
 		{
 			if (disposing && (components != null))
 			{
@@ -97,6 +100,11 @@ namespace DradaVio.FwdSvc2.Configurator.Picker
 			if (disposing)
 			{
 				_instance = null;
+			}
+			if (_initInfo.aDsScopeInfos != null)
+			{
+				Marshal.FreeHGlobal((IntPtr)_initInfo.aDsScopeInfos);
+				_initInfo.aDsScopeInfos = null;
 			}
 			base.Dispose(disposing);
 		}
