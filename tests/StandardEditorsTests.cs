@@ -275,6 +275,36 @@ namespace DradaVio.FwdSvc2.Tests
 		}
 
 		[Fact]
+		public void MailEditorSavesThePasswordProtectedAndTheServiceLogsOnWithIt()
+		{
+			ServiceController.Instance = new Controller();
+			try
+			{
+				MailConfig config = NotificationConfigEditorBase<MailForm, MailConfig>.Deserialize(Element(
+					"<mail xmlns=\"http://mirazo.com/fwdsvc2/NotificationConfigMail.xsd\" smtpHost=\"127.0.0.1:2525\" sendInterval=\"00:01:00\" subjectXslFileName=\"SampleMailSubject.xslt\" bodyXslFileName=\"SampleMailBody.xslt\" user=\"mailer\" password=\"old secret\">" +
+					"<from xmlns=\"\" address=\"svc@example.org\" /><to xmlns=\"\" address=\"ops@example.org\" /></mail>"));
+				Assert.Equal("old secret", config.Password);
+				config.Password = "new secret";
+				XmlElement saved = NotificationConfigEditorBase<MailForm, MailConfig>.Serialize(config);
+				Assert.DoesNotContain("secret", saved.OuterXml);
+
+				// The service's notification built from the saved element; its converter writes back
+				// the credentials it logs on with.
+				INotification notification = DradaVio.FwdSvc2.Notification.NotificationFactory.CreateNotification(
+					new Xml.notification { type = "DradaVio.FwdSvc2.StandardNotifications.MailNotification, StandardNotifications", Any = saved });
+				var written = (Xml.notification)TypeDescriptor.GetConverter(notification).ConvertTo(notification, typeof(Xml.notification));
+				Xml.mail read = Read<Xml.mail>(written.Any);
+				Assert.Equal("mailer", read.user);
+				Assert.DoesNotContain("secret", read.password);
+				Assert.Equal("new secret", PasswordProtection.Unprotect(read.password));
+			}
+			finally
+			{
+				ServiceController.Instance = null;
+			}
+		}
+
+		[Fact]
 		public void TheServiceRunsWhatTheEditorsSaved()
 		{
 			string watched = ServiceRun.NewFolder();

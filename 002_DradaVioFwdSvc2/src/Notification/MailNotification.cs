@@ -102,7 +102,7 @@ namespace DradaVio.FwdSvc2.Notification
             }
             else
             {
-                Credentials = new NetworkCredential(mail.user, mail.password);
+                Credentials = new NetworkCredential(mail.user, PasswordProtection.Unprotect(mail.password));
             }
 
             // => SmtpHost
@@ -583,7 +583,7 @@ namespace DradaVio.FwdSvc2.Notification
                     NetworkCredential nc =
                         (NetworkCredential)mailNotification.Credentials;
                     mail.user = nc.UserName;
-                    mail.password = nc.Password;
+                    mail.password = PasswordProtection.Protect(nc.Password);
                 }
                 else
                 {

@@ -9,6 +9,7 @@ using System.Security.Policy;
 using System.Security;
 using System.Security.Principal;
 using System.Text;
+using DradaVio.FwdSvc2.CommonRuntime.Util;
 
 namespace DradaVio.FwdSvc2.Configurator.NotificationEditor
 {
@@ -191,11 +192,18 @@ namespace DradaVio.FwdSvc2.Configurator.NotificationEditor
             set { _credentials.UserName = value; }
         }
 
-        [XmlAttribute("password")]
+        [XmlIgnore]
         public string Password
         {
             get { return _credentials.Password; }
             set { _credentials.Password = value; }
+        }
+
+        [XmlAttribute("password")]
+        public string PasswordValue
+        {
+            get { return PasswordProtection.Protect(_credentials.Password); }
+            set { _credentials.Password = PasswordProtection.Unprotect(value); }
         }
 
         [XmlIgnore]

@@ -78,7 +78,7 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
             else if (String.IsNullOrEmpty(mail.user) && String.IsNullOrEmpty(mail.password))
                 Credentials = null;
             else
-                Credentials = new NetworkCredential(mail.user, mail.password);
+                Credentials = new NetworkCredential(mail.user, PasswordProtection.Unprotect(mail.password));
 
             if (mail.smtpHost.Contains(":")) {
                 string[] hostPortSplit = mail.smtpHost.Split(':');
@@ -401,7 +401,7 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                 else if (mailNotification.Credentials != null) {
                     NetworkCredential networkCredentials = (NetworkCredential)mailNotification.Credentials;
                     mailConfig.user = networkCredentials.UserName;
-                    mailConfig.password = networkCredentials.Password;
+                    mailConfig.password = PasswordProtection.Protect(networkCredentials.Password);
                 }
                 else {
                     mailConfig.user = string.Empty;

@@ -7,6 +7,7 @@ using System.Text;
 using DradaVio.FwdSvc2.CommonRuntime;
 using System.ComponentModel;
 using DradaVio.FwdSvc2.CommonRuntime.Gui;
+using DradaVio.FwdSvc2.CommonRuntime.Util;
 using System.DirectoryServices;
 using System.Security.Principal;
 using System.Reflection;
@@ -167,11 +168,17 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
             get { return _credentials.UserName; }
 			set { _credentials.UserName = value; }
 		}
-		[XmlAttribute("password")]
+		[XmlIgnore]
 		public string Password
 		{
             get { return _credentials.Password; }
 			set { _credentials.Password = value; }
+		}
+		[XmlAttribute("password")]
+		public string PasswordValue
+		{
+			get { return PasswordProtection.Protect(_credentials.Password); }
+			set { _credentials.Password = PasswordProtection.Unprotect(value); }
 		}
 		[XmlIgnore]
 		public NetworkCredential Credentials
