@@ -81,36 +81,31 @@ namespace DradaVio.FwdSvc2.Configurator.Picker
 	}
 
 	/// <summary>
-	/// Fixed offsets with a 4-byte step assume 32-bit pointers; in a 64-bit process the IntPtr
-	/// fields would overlap, so this layout matches only 32-bit callers.
+	/// Sequential, as the Win32 struct: the pointer fields take the process's pointer size, so the
+	/// layout is right in 32- and 64-bit processes.
 	/// </summary>
-	[StructLayout (LayoutKind.Explicit, CharSet=CharSet.Unicode)]
+	[StructLayout (LayoutKind.Sequential, CharSet=CharSet.Unicode)]
 	internal struct DS_SELECTION
 	{
-		[FieldOffset (0)]
 		public IntPtr pwzName;
 
-		[FieldOffset (4)]
 		public IntPtr pwzADsPath;
 
-		[FieldOffset (8)]
 		public IntPtr pwzClass;
 
-		[FieldOffset (12)]
 		public IntPtr pwzUPN;
 
-		[FieldOffset (16)]
 		public IntPtr pvarFetchedAttributes;
 
 		/// <summary>
 		/// Marshalled as a 4-byte unsigned value directly after the five pointer fields.
 		/// </summary>
-		[FieldOffset (20), MarshalAs (UnmanagedType.U4)]
+		[MarshalAs (UnmanagedType.U4)]
 		public DSOP_SCOPE_TYPE flScopeType;
 	}
 
 	/// <summary>
-	/// Explicit offsets again assume a 4-byte pointer size for the selection entries.
+	/// The selection entries start at offset 8, after the two counts, in 32- and 64-bit processes.
 	/// </summary>
 	[StructLayout(LayoutKind.Explicit)]
 	internal struct DS_SELECTION_LIST

@@ -8,25 +8,20 @@ namespace DradaVio.FwdSvc2.Configurator.Picker
     /// Specifies information about a single object that the user selected
     ///  from an Object Picker dialog box.
     /// </summary>
-    [StructLayout(LayoutKind.Explicit, CharSet=CharSet.Unicode)]
+    [StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)]
     internal struct DS_SELECTION
     {
-        [FieldOffset(0)]
         public IntPtr pwzName;
 
-        [FieldOffset(4)]
         public IntPtr pwzADsPath;
 
-        [FieldOffset(8)]
         public IntPtr pwzClass;
 
-        [FieldOffset(12)]
         public IntPtr pwzUPN;
 
-        [FieldOffset(16)]
         public IntPtr pvarFetchedAttributes;
 
-        [FieldOffset(20), MarshalAs(UnmanagedType.U4)]
+        [MarshalAs(UnmanagedType.U4)]
         public DSOP_SCOPE_TYPE flScopeType;
     }
 }
