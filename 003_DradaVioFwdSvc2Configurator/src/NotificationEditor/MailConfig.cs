@@ -286,6 +286,10 @@ namespace DradaVio.FwdSvc2.Configurator.NotificationEditor
                 }
                 catch
                 {
+                    if (entry != null)
+                    {
+                        entry.Dispose();
+                    }
                     entry = new System.DirectoryServices.DirectoryEntry(string.Format("WinNT://{0}/{1}", Environment.UserDomainName, Environment.UserName));
                 }
             }
@@ -334,13 +338,14 @@ namespace DradaVio.FwdSvc2.Configurator.NotificationEditor
                     var parentEntry = entry.Parent;
                     if (parentEntry != null)
                     {
-                        userDomainName = entry.Parent.Name;
+                        userDomainName = parentEntry.Name;
+                        parentEntry.Dispose();
                     }
                     else
                     {
                         userDomainName = Environment.UserDomainName;
                     }
-                    address = string.Format("{0}@{1}", entry.Name, userDomainName);
+                    address = string.Format("{0}@{1}", entry.Properties.Contains("sAMAccountName") ? (string)entry.Properties["sAMAccountName"][0] : entry.Name, userDomainName);
                 }
                 
                 return new MailAddress(address, name);

@@ -71,7 +71,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters {
             private sealed class FDCMaskCollectionItemPropertyDescriptor : SimplePropertyDescriptor {
                 private readonly int _index;
 
-                public FDCMaskCollectionItemPropertyDescriptor(int index) : base(typeof (FDCMaskCollection), "[" + index + "]", typeof (mask), null) {
+                public FDCMaskCollectionItemPropertyDescriptor(int index) : base(typeof (FDCMaskCollection), "[" + index + "]", typeof (FDCMask), null) {
                     _index = index;
                 }
 

@@ -262,6 +262,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 				catch
 				{
 					sDisplayName = null;
+					if (entry != null) entry.Dispose();
 					entry = new DirectoryEntry(string.Format("WinNT://{0}/{1}", Environment.UserDomainName, Environment.UserName));
 				}
 			}
@@ -294,6 +295,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 					sDisplayName = Environment.UserName;
 				}
 				string sAddress;
+				string account = entry.Properties.Contains("sAMAccountName") ? (string)entry.Properties["sAMAccountName"][0] : entry.Name;
 				if (entry.Properties.Contains("mail"))
 				{
 					sAddress = (string)entry.Properties["mail"][0];
@@ -306,7 +308,6 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 					else
 					{
 						string domain = Environment.UserDomainName;
-						string account = entry.Properties.Contains("sAMAccountName") ? (string)entry.Properties["sAMAccountName"][0] : entry.Name;
 						sAddress = string.Format("{0}@{1}", account, domain);
 					}
 				try
@@ -317,7 +318,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 				{
 					MessageBox.Show(string.Format("mail:{0}{1}name:{2}{3}{4}{5}{6}", sAddress, Environment.NewLine, sDisplayName, Environment.NewLine, ex.Message, Environment.NewLine, ex.StackTrace),
 						"Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-					return new MailAddress(string.Format("{0}@host.local", sDisplayName), sDisplayName);
+					return new MailAddress(string.Format("{0}@host.local", account), sDisplayName);
 				}
 			}
 		}
