@@ -9,6 +9,7 @@ using System.Security.Policy;
 using System.Security;
 using System.Security.Principal;
 using System.Text;
+using DradaVio.FwdSvc2.CommonRuntime.Util;
 
 namespace DradaVio.FwdSvc2.Configurator.NotificationEditor
 {
@@ -191,11 +192,18 @@ namespace DradaVio.FwdSvc2.Configurator.NotificationEditor
             set { _credentials.UserName = value; }
         }
 
-        [XmlAttribute("password")]
+        [XmlIgnore]
         public string Password
         {
             get { return _credentials.Password; }
             set { _credentials.Password = value; }
+        }
+
+        [XmlAttribute("password")]
+        public string PasswordValue
+        {
+            get { return PasswordProtection.Protect(_credentials.Password); }
+            set { _credentials.Password = PasswordProtection.Unprotect(value); }
         }
 
         [XmlIgnore]
@@ -278,6 +286,10 @@ namespace DradaVio.FwdSvc2.Configurator.NotificationEditor
                 }
                 catch
                 {
+                    if (entry != null)
+                    {
+                        entry.Dispose();
+                    }
                     entry = new System.DirectoryServices.DirectoryEntry(string.Format("WinNT://{0}/{1}", Environment.UserDomainName, Environment.UserName));
                 }
             }
@@ -326,13 +338,14 @@ namespace DradaVio.FwdSvc2.Configurator.NotificationEditor
                     var parentEntry = entry.Parent;
                     if (parentEntry != null)
                     {
-                        userDomainName = entry.Parent.Name;
+                        userDomainName = parentEntry.Name;
+                        parentEntry.Dispose();
                     }
                     else
                     {
                         userDomainName = Environment.UserDomainName;
                     }
-                    address = string.Format("{0}@{1}", entry.Name, userDomainName);
+                    address = string.Format("{0}@{1}", entry.Properties.Contains("sAMAccountName") ? (string)entry.Properties["sAMAccountName"][0] : entry.Name, userDomainName);
                 }
                 
                 return new MailAddress(address, name);

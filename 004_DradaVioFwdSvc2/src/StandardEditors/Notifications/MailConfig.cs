@@ -7,6 +7,7 @@ using System.Text;
 using DradaVio.FwdSvc2.CommonRuntime;
 using System.ComponentModel;
 using DradaVio.FwdSvc2.CommonRuntime.Gui;
+using DradaVio.FwdSvc2.CommonRuntime.Util;
 using System.DirectoryServices;
 using System.Security.Principal;
 using System.Reflection;
@@ -167,11 +168,17 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
             get { return _credentials.UserName; }
 			set { _credentials.UserName = value; }
 		}
-		[XmlAttribute("password")]
+		[XmlIgnore]
 		public string Password
 		{
             get { return _credentials.Password; }
 			set { _credentials.Password = value; }
+		}
+		[XmlAttribute("password")]
+		public string PasswordValue
+		{
+			get { return PasswordProtection.Protect(_credentials.Password); }
+			set { _credentials.Password = PasswordProtection.Unprotect(value); }
 		}
 		[XmlIgnore]
 		public NetworkCredential Credentials
@@ -255,6 +262,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 				catch
 				{
 					sDisplayName = null;
+					if (entry != null) entry.Dispose();
 					entry = new DirectoryEntry(string.Format("WinNT://{0}/{1}", Environment.UserDomainName, Environment.UserName));
 				}
 			}
@@ -287,6 +295,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 					sDisplayName = Environment.UserName;
 				}
 				string sAddress;
+				string account = entry.Properties.Contains("sAMAccountName") ? (string)entry.Properties["sAMAccountName"][0] : entry.Name;
 				if (entry.Properties.Contains("mail"))
 				{
 					sAddress = (string)entry.Properties["mail"][0];
@@ -299,7 +308,6 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 					else
 					{
 						string domain = Environment.UserDomainName;
-						string account = entry.Properties.Contains("sAMAccountName") ? (string)entry.Properties["sAMAccountName"][0] : entry.Name;
 						sAddress = string.Format("{0}@{1}", account, domain);
 					}
 				try
@@ -310,7 +318,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
 				{
 					MessageBox.Show(string.Format("mail:{0}{1}name:{2}{3}{4}{5}{6}", sAddress, Environment.NewLine, sDisplayName, Environment.NewLine, ex.Message, Environment.NewLine, ex.StackTrace),
 						"Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-					return new MailAddress(string.Format("{0}@host.local", sDisplayName), sDisplayName);
+					return new MailAddress(string.Format("{0}@host.local", account), sDisplayName);
 				}
 			}
 		}
