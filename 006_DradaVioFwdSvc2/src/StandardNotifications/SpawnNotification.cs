@@ -119,7 +119,9 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                             }
                         }
                     } catch (Exception exc) {
+                        // The module is not run on a missing or partial trace file.
                         Logger.Error(exc, "Error writing temp log file");
+                        throw;
                     }
                     ProcessStartInfo startInfo = new ProcessStartInfo();
                     startInfo.FileName = Module;
@@ -156,7 +158,11 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                     Logger.Error(exc, "Error spawning {0}", Module);
                 } finally {
                     if (tempLogFile != null) {
-                        File.Delete(tempLogFile);
+                        try {
+                            File.Delete(tempLogFile);
+                        } catch (Exception exc) {
+                            Logger.Warn("Can't delete file {0} because of {1}", tempLogFile, exc.Message);
+                        }
                     }
                 }
             }
