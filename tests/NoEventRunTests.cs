@@ -57,5 +57,37 @@ namespace DradaVio.FwdSvc2.Tests
 			// The time before the window opened had no events either.
 			Assert.Single(lines("opening"));
 		}
+
+		[Fact]
+		public void LogFolderTroubleLeavesTheWatchRunning()
+		{
+			if (DateTime.Now.AddSeconds(30).Date != DateTime.Now.Date)
+			{
+				Thread.Sleep(35000);
+			}
+			string logs = ServiceRun.NewFolder();
+			// Named like a log file but without a date.
+			File.WriteAllText(Path.Combine(logs, "quietXXXXXXXX.log"), "kept");
+			string config = "<fwdsvc xmlns=\"http://mirazo.com/fwdsvc2/ServiceConfig.xsd\"><watchedItems>"
+				+ string.Format(Item, "quiet", ServiceRun.NewFolder(), logs, "00:00:00", "period=\"00:00:01\"").Replace("logPrefix=", "keepDays=\"7\" logPrefix=")
+				+ "</watchedItems></fwdsvc>";
+			Func<string[]> logFiles = () => Directory.GetFiles(logs, "quiet*").Where(f => !f.Contains("XXXXXXXX")).ToArray();
+			using (var run = new ServiceRun(config))
+			{
+				Assert.True(run.WaitFor("Log cleanup started", 10000), run.Output);
+				Assert.True(run.WaitFor("Interval changed", 5000), run.Output);
+				Thread.Sleep(1500);
+				Assert.NotEmpty(logFiles());
+				// The log folder goes away while periods end, and comes back.
+				Directory.Delete(logs, true);
+				Thread.Sleep(2500);
+				Directory.CreateDirectory(logs);
+				Thread.Sleep(3000);
+				string output = run.Stop();
+				Assert.DoesNotContain("unhandled exception", output);
+				Assert.Equal(0, run.ExitCode);
+			}
+			Assert.NotEmpty(logFiles());
+		}
 	}
 }

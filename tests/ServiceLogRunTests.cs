@@ -93,6 +93,34 @@ namespace DradaVio.FwdSvc2.Tests
 		}
 
 		[Fact]
+		public void LogFolderTroubleLeavesTheServiceRunning()
+		{
+			string watched = ServiceRun.NewFolder();
+			string logs = ServiceRun.NewFolder();
+			// Named like a log file but without a date, and a dated one older than keepDays.
+			File.WriteAllText(Path.Combine(logs, "events2024abcd.log"), "kept");
+			File.WriteAllText(Path.Combine(logs, "events20000101.log"), "removed");
+			string config = string.Format(Config, watched, logs).Replace("logPrefix=\"events\"", "logPrefix=\"events\" keepDays=\"7\"");
+			using (var run = new ServiceRun(config))
+			{
+				Assert.True(run.WaitFor("Started thread", 10000), run.Output);
+				Assert.True(run.WaitFor("Old log file removed", 5000), run.Output);
+				Assert.True(File.Exists(Path.Combine(logs, "events2024abcd.log")));
+				// The log folder goes away while events arrive, and comes back.
+				Directory.Delete(logs, true);
+				File.WriteAllText(Path.Combine(watched, "lost.txt"), "one");
+				Thread.Sleep(1500);
+				Directory.CreateDirectory(logs);
+				File.WriteAllText(Path.Combine(watched, "later.txt"), "two");
+				Thread.Sleep(2000);
+				string output = run.Stop();
+				Assert.DoesNotContain("unhandled exception", output);
+				Assert.Equal(0, run.ExitCode);
+			}
+			Assert.Contains(File.ReadAllLines(Directory.GetFiles(logs, "events*.log").Single()), l => l.EndsWith("\tcreated\tInbox\t" + watched + "\tlater.txt"));
+		}
+
+		[Fact]
 		public void WithoutConfigFileNoFolderIsWatched()
 		{
 			using (var run = new ServiceRun(null))

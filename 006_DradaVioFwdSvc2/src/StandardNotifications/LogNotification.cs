@@ -249,7 +249,17 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 				Logger.Info("Log cleanup started at {0}", _logCleanupTimestamp);
 				string logFiles = string.Format("{0}????????{1}", LogFileNamePrefix, LogFileNameSuffix);
 				DirectoryInfo info = new DirectoryInfo(LogFolder);
-				FileInfo[] files = info.GetFiles(logFiles, SearchOption.TopDirectoryOnly);
+				FileInfo[] files;
+				try
+				{
+					files = info.GetFiles(logFiles, SearchOption.TopDirectoryOnly);
+				}
+				catch (Exception ex)
+				{
+					// A folder gone or denied is left until the next day's cleanup.
+					Logger.Warn("Can't list log folder {0} because of {1}", LogFolder, ex.Message);
+					return;
+				}
 				foreach (FileInfo file in files)
 				{
 					string datePart = file.Name.Substring(LogFileNamePrefix.Length,
