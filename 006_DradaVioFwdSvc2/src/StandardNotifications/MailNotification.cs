@@ -310,7 +310,7 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                 Thread.CurrentPrincipal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
                 const string LOGMSG = "Creating smtp client to {0}:{1}";
                 Logger.Info(LOGMSG, SmtpHost, SmtpPort);
-                SmtpClient client = new SmtpClient(SmtpHost, SmtpPort);
+                using SmtpClient client = new SmtpClient(SmtpHost, SmtpPort);
                 client.EnableSsl = EnableSsl;
                 client.Timeout = 180000;
                 if (Credentials == null) {
@@ -326,7 +326,7 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
                 const string LOGMSG1 = "Credentials are set to {0}";
                 Logger.Info(LOGMSG1, Credentials ?? (object)"(null)");
                 client.DeliveryMethod = SmtpDeliveryMethod.Network;
-                MailMessage message = new MailMessage();
+                using MailMessage message = new MailMessage();
                 message.From = From;
                 const string LOGMSG2 = "From: {0}";
                 Logger.Info(LOGMSG2, From);
