@@ -78,8 +78,9 @@ namespace DradaVio.FwdSvc2.Tests
 				Assert.True(run.WaitFor("Interval changed", 5000), run.Output);
 				Thread.Sleep(1500);
 				Assert.NotEmpty(logFiles());
-				// The log folder goes away while periods end, and comes back.
-				Directory.Delete(logs, true);
+				// The log folder goes away while periods end, and comes back; moved away at once, as
+				// a recursive delete can meet a line just written.
+				Directory.Move(logs, logs + "-gone");
 				Thread.Sleep(2500);
 				Directory.CreateDirectory(logs);
 				Thread.Sleep(3000);
