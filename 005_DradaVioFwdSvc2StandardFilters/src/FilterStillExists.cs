@@ -96,7 +96,7 @@ namespace DradaVio.FwdSvc2.StandardFilters
                     _watchList.Add(fullPath, new Data(entry));
                     if (_timer == null)
                     {
-                        _timer = new Timer(OnTimer, null, 0, Convert.ToInt32(60000));
+                        _timer = new Timer(OnTimer, null, 0, 60000);
                     }
                 }
             }
