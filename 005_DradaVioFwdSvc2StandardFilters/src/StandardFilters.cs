@@ -344,8 +344,6 @@ namespace DradaVio.FwdSvc2.StandardFilters
 
 		public void Process(NotificationEntryList entries)
 		{
-			var allWereHit = false;
-
 			foreach (var e in entries)
 			{
 				if (!AllWereHit)
@@ -354,7 +352,6 @@ namespace DradaVio.FwdSvc2.StandardFilters
 				}
 				else
 				{
-					allWereHit = true;
 					break;
 				}
 			}
