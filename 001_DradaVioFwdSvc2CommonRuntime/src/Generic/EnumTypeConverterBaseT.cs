@@ -56,9 +56,9 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Generic
 							displayedName = disNameAttr[0].DisplayName;
 						}
 
-						var temp = (LocalEnum)fi.GetValue(null);
-						_fromString.Add(displayedName, temp);
-						_toString.Add(temp, displayedName);
+						var value = (LocalEnum)fi.GetValue(null);
+						_fromString.Add(displayedName, value);
+						_toString.Add(value, displayedName);
 					}
 				}
 			}

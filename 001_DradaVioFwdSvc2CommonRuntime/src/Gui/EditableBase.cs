@@ -34,8 +34,8 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Gui
 						var propType = propInfo.PropertyType;
 						if (typeof (IDataErrorInfo).IsAssignableFrom(propType))
 						{
-							var temp = (IDataErrorInfo) (propInfo.GetValue(o, null) ?? (propType.IsAbstract ? null : Activator.CreateInstance(propType)));
-							var err = (temp == null) ? null : temp.Error;
+							var errorInfo = (IDataErrorInfo) (propInfo.GetValue(o, null) ?? (propType.IsAbstract ? null : Activator.CreateInstance(propType)));
+							var err = (errorInfo == null) ? null : errorInfo.Error;
 							if (!string.IsNullOrEmpty(err))
 							{
 								sb.AppendLine(err);
@@ -144,10 +144,10 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Gui
 					{
 						foreach (object fromAttr in fromAttrs)
 						{
-							var temp = fromAttr as DefaultValueAttribute;
-							if ((temp != null) && propInfo.CanWrite)
+							var defaultValue = fromAttr as DefaultValueAttribute;
+							if ((defaultValue != null) && propInfo.CanWrite)
 							{
-								propInfo.SetValue(instance, temp.Value, null);
+								propInfo.SetValue(instance, defaultValue.Value, null);
 							}
 						}
 					}
