@@ -146,8 +146,7 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Filter
 		/// </returns>
 		public override bool Equals(object obj)
 		{
-			var result = (obj != null) && ((obj is FilterList) && Equals((FilterList)obj));
-			return result;
+			return (obj != null) && ((obj is FilterList) && Equals((FilterList)obj));
 		}
 
 		/// <summary>

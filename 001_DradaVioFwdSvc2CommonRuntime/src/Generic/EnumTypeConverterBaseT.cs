@@ -191,8 +191,7 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Generic
 		/// </returns>
 		public override bool IsValid(ITypeDescriptorContext context, object value)
 		{
-			var result = (value is RemoteEnum) || (value is LocalEnum) || base.IsValid(context, value);
-			return result;
+			return (value is RemoteEnum) || (value is LocalEnum) || base.IsValid(context, value);
 		}
 		#endregion
 	}

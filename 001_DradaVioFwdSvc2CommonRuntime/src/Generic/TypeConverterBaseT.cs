@@ -168,8 +168,7 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Generic
 				object converted = converter.ConvertFrom(ce);
 				if (converted != null)
 				{
-					var inst = (ToElement) converted;
-					newFromList.Add(inst);
+					newFromList.Add((ToElement) converted);
 				}
 			}
 			return newFromList.ToArray();

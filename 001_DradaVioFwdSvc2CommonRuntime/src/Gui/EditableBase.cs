@@ -63,8 +63,7 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Gui
 			var handler = _propertyChangedEventHandler;
 			if (handler != null)
 			{
-				var temp = new PropertyChangedEventArgs(propertyName);
-				handler(this, temp);
+				handler(this, new PropertyChangedEventArgs(propertyName));
 			}
 		}
 
