@@ -56,9 +56,9 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Generic
 							displayedName = disNameAttr[0].DisplayName;
 						}
 
-						var temp = (LocalEnum)fi.GetValue(null);
-						_fromString.Add(displayedName, temp);
-						_toString.Add(temp, displayedName);
+						var value = (LocalEnum)fi.GetValue(null);
+						_fromString.Add(displayedName, value);
+						_toString.Add(value, displayedName);
 					}
 				}
 			}
@@ -191,8 +191,7 @@ namespace DradaVio.FwdSvc2.CommonRuntime.Generic
 		/// </returns>
 		public override bool IsValid(ITypeDescriptorContext context, object value)
 		{
-			var result = (value is RemoteEnum) || (value is LocalEnum) || base.IsValid(context, value);
-			return result;
+			return (value is RemoteEnum) || (value is LocalEnum) || base.IsValid(context, value);
 		}
 		#endregion
 	}
