@@ -47,10 +47,10 @@ namespace DradaVio.FwdSvc2.Schedule {
             } else {
                 _daysOfMonth = new List<int>();
                 int d;
-                foreach(string bumday in interval.daysOfMonth) {
+                foreach(string dayOfMonth in interval.daysOfMonth) {
                     // Values that are not numbers or fall outside 1..31 are dropped silently; if
                     // all are dropped the list stays empty and no day matches.
-                    if(int.TryParse(bumday,out d) && d>0 && d<32) {
+                    if(int.TryParse(dayOfMonth,out d) && d>0 && d<32) {
                         _daysOfMonth.Add(d);
                     }
                 }
