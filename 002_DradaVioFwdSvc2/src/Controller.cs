@@ -337,7 +337,7 @@ namespace DradaVio.FwdSvc2
             {
                 // The previous principal is saved so finally can restore it even when the check
                 // throws.
-                IPrincipal previoudPrincipal = Thread.CurrentPrincipal;
+                IPrincipal previousPrincipal = Thread.CurrentPrincipal;
                 try
                 {
                     Thread.CurrentPrincipal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
@@ -361,7 +361,7 @@ namespace DradaVio.FwdSvc2
                 }
                 finally
                 {
-                    Thread.CurrentPrincipal = previoudPrincipal;
+                    Thread.CurrentPrincipal = previousPrincipal;
                     Logger.Info("Impersonation reverted to {0}", Thread.CurrentPrincipal.Identity.Name);
                     // The principal is restored first, then the token is reverted, so both are
                     // back to their earlier state once the block exits.
@@ -395,7 +395,7 @@ namespace DradaVio.FwdSvc2
 
             using (WindowsImpersonationContext imp = WindowsIdentity.GetCurrent().Impersonate())
             {
-                IPrincipal previoudPrincipal = Thread.CurrentPrincipal;
+                IPrincipal previousPrincipal = Thread.CurrentPrincipal;
                 try
                 {
                     Thread.CurrentPrincipal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
@@ -408,7 +408,7 @@ namespace DradaVio.FwdSvc2
                 }
                 finally
                 {
-                    Thread.CurrentPrincipal = previoudPrincipal;
+                    Thread.CurrentPrincipal = previousPrincipal;
                     Logger.Info("Impersonation reverted to {0}", Thread.CurrentPrincipal.Identity.Name);
                     imp.Undo();
                 }
