@@ -31,8 +31,7 @@ namespace DradaVio.FwdSvc2
             {
                 foreach (watchedItem item in config.watchedItems)
                 {
-                    var configItem = new WatchedItem(item);
-                    Items.Add(configItem);
+                    Items.Add(new WatchedItem(item));
                 }
             }
         }

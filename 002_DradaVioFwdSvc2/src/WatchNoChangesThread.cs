@@ -108,7 +108,7 @@ namespace DradaVio.FwdSvc2 {
         }
 
         NotificationEntry CreateNoEventNotificationEntry() {
-            NotificationEntry ne = new NotificationEntry {
+            return new NotificationEntry {
                 Action = CommonRuntime.Notification.Action.NoEvent,
                 Name = string.Empty,
                 TimeStamp = new DateTime(DateTime.Now.Ticks, DateTimeKind.Unspecified),
@@ -116,7 +116,6 @@ namespace DradaVio.FwdSvc2 {
                 Path = WatchedItem.DirectoryPath,
                 Label = WatchedItem.Label
             };
-            return ne;
         }
     }
 }

@@ -58,7 +58,7 @@ namespace DradaVio.FwdSvc2
 
         private static void OnError(object sender, ErrorEventArgs e)
         {
-            Logger.Error(e.GetException(), "FileSystemWatcher encountered an error.", new object[0]);
+            Logger.Error(e.GetException(), "FileSystemWatcher encountered an error.");
         }
 
         private void OnCreated(object sender, FileSystemEventArgs e)

@@ -15,8 +15,7 @@ namespace DradaVio.FwdSvc2.Notification
         internal static INotification CreateNotification(string notificationType)
         {
             Type realType = GetTypeFromName(notificationType);
-            INotification notification = (INotification)Activator.CreateInstance(realType);
-            return notification;
+            return (INotification)Activator.CreateInstance(realType);
         }
 
         /// <summary>
@@ -34,9 +33,8 @@ namespace DradaVio.FwdSvc2.Notification
 
             try
             {
-                INotification retNotification = (INotification)Activator.CreateInstance(
+                return (INotification)Activator.CreateInstance(
                     realType, notification.Any, filtersArray);
-                return retNotification;
             }
             catch (System.Reflection.TargetInvocationException ex)
             {

@@ -91,7 +91,7 @@ namespace DradaVio.FwdSvc2.Schedule {
                 i.begin = new DateTime(source._begin.Ticks);
                 // Removes the 999 ms added in the constructor so the written end matches the
                 // configured value.
-                i.end = new DateTime(source._end.Ticks).AddMilliseconds(-999);;
+                i.end = new DateTime(source._end.Ticks).AddMilliseconds(-999);
                 i.periodSpecified=(source._period.HasValue);
                 if(i.periodSpecified)
                     i.period=new DateTime(source._period.Value.Ticks);
