@@ -1,6 +1,6 @@
 /*
  * Controller service whose start and stop only log a message; on start it also gives the
- * FwdSvcConfig component this service's EventLog, which the shown code never assigns before
+ * FwdSvcConfig component this service's EventLog, which nothing else assigns before
  * OnStart runs.
  */
 using System.Diagnostics;
