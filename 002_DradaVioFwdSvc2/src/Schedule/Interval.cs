@@ -47,10 +47,10 @@ namespace DradaVio.FwdSvc2.Schedule {
             } else {
                 _daysOfMonth = new List<int>();
                 int d;
-                foreach(string bumday in interval.daysOfMonth) {
+                foreach(string dayOfMonth in interval.daysOfMonth) {
                     // Values that are not numbers or fall outside 1..31 are dropped silently; if
                     // all are dropped the list stays empty and no day matches.
-                    if(int.TryParse(bumday,out d) && d>0 && d<32) {
+                    if(int.TryParse(dayOfMonth,out d) && d>0 && d<32) {
                         _daysOfMonth.Add(d);
                     }
                 }
@@ -91,7 +91,7 @@ namespace DradaVio.FwdSvc2.Schedule {
                 i.begin = new DateTime(source._begin.Ticks);
                 // Removes the 999 ms added in the constructor so the written end matches the
                 // configured value.
-                i.end = new DateTime(source._end.Ticks).AddMilliseconds(-999);;
+                i.end = new DateTime(source._end.Ticks).AddMilliseconds(-999);
                 i.periodSpecified=(source._period.HasValue);
                 if(i.periodSpecified)
                     i.period=new DateTime(source._period.Value.Ticks);
