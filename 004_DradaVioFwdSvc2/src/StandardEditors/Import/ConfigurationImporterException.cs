@@ -1,6 +1,6 @@
 using System;
 
-namespace DradaVio.FwdSvc2.StandardEditors.Import1 {
+namespace DradaVio.FwdSvc2.StandardEditors.Import {
     /// <summary>
     /// Исключения импортера конфигурации.
     /// </summary>
