@@ -106,7 +106,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters {
         }
 
         public override string ToString() {
-            var mode = (string)TypeDescriptor.GetConverter(typeof (FDCMaskMode)).ConvertToString(_mode);
+            var mode = TypeDescriptor.GetConverter(typeof (FDCMaskMode)).ConvertToString(_mode);
             return string.Format("{0}={1}", mode, _value);
         }
 

@@ -25,8 +25,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters
 
 		public FilterModifiedOnlyConfig Clone()
 		{
-			FilterModifiedOnlyConfig tmp;
-			tmp = new FilterModifiedOnlyConfig
+			return new FilterModifiedOnlyConfig
 			{
 				_enabledLess = _enabledLess,
 				_valLess = _valLess,
@@ -36,7 +35,6 @@ namespace DradaVio.FwdSvc2.StandardEditors.Filters
 				_valGreater = _valGreater,
 				_unitGreater = _unitGreater,
 			};
-			return tmp;
 		}
 
 		public FilterModifiedOnlyConfig()

@@ -53,8 +53,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
         private static string GetDescription(LogFormatter.Token value)
 		{
 			string sDescKey = string.Format("LogFormatStringDescription_{0}", value);
-			string sDesc = SR.GetString(sDescKey);
-			return sDesc;
+			return SR.GetString(sDescKey);
 		}
     }
 }

@@ -48,8 +48,7 @@ partial class LogNoEventForm : Form, INotificationConfigEditorForm<LogNoEventCon
 		folderBrowserDialog.Description = SR.GetString("Description_LogFolderBrowseDialog");
 		folderBrowserDialog.SelectedPath = tbPath.Text;
 		if (DialogResult.OK == folderBrowserDialog.ShowDialog(this)) {
-			var selectedPath = folderBrowserDialog.SelectedPath;
-			tbPath.Text = selectedPath;
+			tbPath.Text = folderBrowserDialog.SelectedPath;
 			tbPath.Focus();
 		}
 	}

@@ -155,9 +155,7 @@ namespace DradaVio.FwdSvc2.StandardEditors.Notifications
                 {
                     using(DirectoryEntry ent = new DirectoryEntry(info.ADsPath))
                     {
-                        string address = MailConfig.CreateMailAddress(ent).ToString();
-
-                        tbFrom.Text = address;
+                        tbFrom.Text = MailConfig.CreateMailAddress(ent).ToString();
                     }
                 }
                 catch(Exception x)
