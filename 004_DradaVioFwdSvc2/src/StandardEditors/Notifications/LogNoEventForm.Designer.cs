@@ -38,7 +38,7 @@ partial class LogNoEventForm {
 		this.gbFormat = new System.Windows.Forms.GroupBox();
 		this.btnMessage = new System.Windows.Forms.Button();
 		this.tbMessage = new System.Windows.Forms.TextBox();
-		this.lCreate = new System.Windows.Forms.Label();
+		this.lMessage = new System.Windows.Forms.Label();
 		this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
 		this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
 		this.gbParameters.SuspendLayout();
@@ -207,7 +207,7 @@ partial class LogNoEventForm {
 				| System.Windows.Forms.AnchorStyles.Right)));
 		this.gbFormat.Controls.Add(this.btnMessage);
 		this.gbFormat.Controls.Add(this.tbMessage);
-		this.gbFormat.Controls.Add(this.lCreate);
+		this.gbFormat.Controls.Add(this.lMessage);
 		this.gbFormat.Location = new System.Drawing.Point(13, 166);
 		this.gbFormat.Name = "gbFormat";
 		this.gbFormat.Size = new System.Drawing.Size(563, 65);
@@ -235,13 +235,13 @@ partial class LogNoEventForm {
 		this.tbMessage.TabIndex = 1;
 		this.tbMessage.WordWrap = false;
 		this.tbMessage.Validating += new System.ComponentModel.CancelEventHandler(this.OnFormatStringValidating);
-		// lCreate
-		this.lCreate.AutoSize = true;
-		this.lCreate.Location = new System.Drawing.Point(5, 21);
-		this.lCreate.Name = "lCreate";
-		this.lCreate.Size = new System.Drawing.Size(98, 13);
-		this.lCreate.TabIndex = 0;
-		this.lCreate.Text = "No Event &Message";
+		// lMessage
+		this.lMessage.AutoSize = true;
+		this.lMessage.Location = new System.Drawing.Point(5, 21);
+		this.lMessage.Name = "lMessage";
+		this.lMessage.Size = new System.Drawing.Size(98, 13);
+		this.lMessage.TabIndex = 0;
+		this.lMessage.Text = "No Event &Message";
 		// errorProvider
 		this.errorProvider.ContainerControl = this;
 		// LogNoEventForm
@@ -294,7 +294,7 @@ partial class LogNoEventForm {
 	private System.Windows.Forms.Label lKeep2;
 	private System.Windows.Forms.GroupBox gbFormat;
 	private System.Windows.Forms.TextBox tbMessage;
-	private System.Windows.Forms.Label lCreate;
+	private System.Windows.Forms.Label lMessage;
 	private System.Windows.Forms.BindingSource logConfigBindingSource;
 	private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
 	private System.Windows.Forms.TextBox tbSuffix;

@@ -79,17 +79,17 @@ partial class LogNoEventForm : Form, INotificationConfigEditorForm<LogNoEventCon
 	}
 
 	private void OnNameValidating(object sender, CancelEventArgs e) {
-		var _tb = (TextBox)sender;
-		if (string.IsNullOrEmpty(_tb.Text)) {
-			errorProvider.SetError(_tb, "Can not be empty");
+		var tb = (TextBox)sender;
+		if (string.IsNullOrEmpty(tb.Text)) {
+			errorProvider.SetError(tb, "Can not be empty");
 			e.Cancel = true;
 		}
-		else if (_tb.Text.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) {
-			errorProvider.SetError(_tb, "Contains invalid character");
+		else if (tb.Text.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) {
+			errorProvider.SetError(tb, "Contains invalid character");
 			e.Cancel = true;
 		}
 		else {
-			errorProvider.SetError(_tb, string.Empty);
+			errorProvider.SetError(tb, string.Empty);
 		}
 	}
 
