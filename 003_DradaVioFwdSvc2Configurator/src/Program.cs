@@ -8,17 +8,6 @@ using System.ComponentModel;
 using DradaVio.FwdSvc2.Configurator.Generic;
 using System.Xml.Schema;
 
-namespace DradaVio.FwdSvc2.Configurator.Attribute
-{
-  public class DDD : DefaultValueAttribute
-  {
-    public DDD(Type type, string value)
-      : base(type, value)
-    {
-    }
-  }
-}
-
 namespace DradaVio.FwdSvc2.Configurator
 {
     static class Program
