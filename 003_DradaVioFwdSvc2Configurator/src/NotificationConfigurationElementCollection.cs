@@ -39,9 +39,9 @@ namespace DradaVio.FwdSvc2.Configurator
 	        return e.Type;
         }
 
-	    public void Add( NotificationConfigurationElement filter )
+	    public void Add( NotificationConfigurationElement notification )
         {
-            BaseAdd( filter, false );
+            BaseAdd( notification, false );
         }
     }
 }

@@ -96,10 +96,10 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 
 		protected static void GetStrings( string typeName, out string displayName, out string descriptionName )
 		{
-			System.Configuration.TypeNameConverter wnc = new System.Configuration.TypeNameConverter();
+			System.Configuration.TypeNameConverter converter = new System.Configuration.TypeNameConverter();
 			// The type name is resolved to a Type through the configuration TypeNameConverter; the
 			// type must carry an A attribute, which supplies the resource ids.
-			Type t = (Type)wnc.ConvertFrom( typeName );
+			Type t = (Type)converter.ConvertFrom( typeName );
 
 			A @ea = (A)System.Attribute.GetCustomAttribute( t, typeof( A ) );
 			System.Resources.ResourceManager rm;

@@ -8,7 +8,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
     /// <summary>
     /// Maps the collection to and from the interval array of the XML configuration.
     /// </summary>
-    [TypeConverter( typeof(IntervalCollection.ItervalCollectionTypeConverter) )]
+    [TypeConverter( typeof(IntervalCollection.IntervalCollectionTypeConverter) )]
     sealed class IntervalCollection : ListWithDataErrorInfo<Interval>
     {
         public IntervalCollection() {}
@@ -20,7 +20,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
             get { return SR.GetString("DataError_InvalidInterval"); }
         }
 
-        internal class ItervalCollectionTypeConverter: TypeConverterBaseT<IntervalCollection, interval[]>
+        internal class IntervalCollectionTypeConverter: TypeConverterBaseT<IntervalCollection, interval[]>
         {
             /// <summary>
             /// A null or empty array gives an empty collection, never null.

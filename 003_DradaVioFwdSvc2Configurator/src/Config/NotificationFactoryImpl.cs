@@ -11,12 +11,12 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 	{
 		protected override string GetInstantiatableType(System.Configuration.ConfigurationElement e, out string displayName, out string descriptionName)
 		{
-			NotificationConfigurationElement fce = (NotificationConfigurationElement)e;
+			NotificationConfigurationElement nce = (NotificationConfigurationElement)e;
 
 			// display and description name not used for notification
-			GetStrings( fce.Type, out displayName, out descriptionName );
+			GetStrings( nce.Type, out displayName, out descriptionName );
 
-			return fce.Type;
+			return nce.Type;
 		}
 
 		protected override System.Collections.IEnumerable GetConfigElements()

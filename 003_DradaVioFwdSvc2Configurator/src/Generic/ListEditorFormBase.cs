@@ -500,8 +500,8 @@ namespace DradaVio.FwdSvc2.Configurator.Generic
         /// </summary>
         static Image GetButtonImageFromSystemDesign(string buttonName)
         {
-            Type systemDesignTypeConverter = typeof(CollectionEditor);
-            ComponentResourceManager resourceManager = new ComponentResourceManager(systemDesignTypeConverter);
+            Type collectionEditorType = typeof(CollectionEditor);
+            ComponentResourceManager resourceManager = new ComponentResourceManager(collectionEditorType);
             try
             {
                 return (Image)resourceManager.GetObject(string.Format("{0}.Image", buttonName));
