@@ -91,7 +91,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
                 return;
             string propertyName = name.Substring(4);
             PropertyChangedEventArgs e = new PropertyChangedEventArgs(propertyName);
-            propertyChangedEventHandler((object) this, e);
+            propertyChangedEventHandler(this, e);
         }
 
         protected internal void NotifyPropertyChange(string propertyName)
@@ -100,7 +100,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
             if (propertyChangedEventHandler == null)
                 return;
             PropertyChangedEventArgs e = new PropertyChangedEventArgs(propertyName);
-            propertyChangedEventHandler((object)this, e);
+            propertyChangedEventHandler(this, e);
         }
 
         protected internal Base()

@@ -101,14 +101,14 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 			// type must carry an A attribute, which supplies the resource ids.
 			Type t = (Type)converter.ConvertFrom( typeName );
 
-			A @ea = (A)System.Attribute.GetCustomAttribute( t, typeof( A ) );
+			A ea = (A)System.Attribute.GetCustomAttribute( t, typeof( A ) );
 			System.Resources.ResourceManager rm;
 			// With no BaseName, resources are looked up from the type itself; otherwise BaseName
 			// names a resource set in the type's assembly.
-			if (string.IsNullOrEmpty( @ea.BaseName) )
+			if (string.IsNullOrEmpty( ea.BaseName) )
 				rm = new System.Resources.ResourceManager( t );
 			else
-				rm = new System.Resources.ResourceManager( @ea.BaseName, t.Assembly );
+				rm = new System.Resources.ResourceManager( ea.BaseName, t.Assembly );
 			descriptionName = rm.GetString( ea.DescriptionStringId );
 			displayName = rm.GetString( ea.DisplayNameStringId );
 		}

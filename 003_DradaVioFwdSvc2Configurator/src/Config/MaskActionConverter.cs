@@ -23,9 +23,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 
         protected override MaskAction InternalConvert(action source)
         {
-            action s = source;
-
-            switch (s)
+            switch (source)
             {
                 case action.include:
                     return MaskAction.Include;
@@ -42,9 +40,7 @@ namespace DradaVio.FwdSvc2.Configurator.Config
 
         protected override action InternalConvert(MaskAction source)
         {
-            MaskAction s = source;
-
-            switch (s)
+            switch (source)
             {
                 case MaskAction.Include:
                     return action.include;

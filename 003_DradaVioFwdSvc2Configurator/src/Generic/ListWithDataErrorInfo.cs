@@ -63,7 +63,7 @@ namespace DradaVio.FwdSvc2.Configurator.Generic
                     StringBuilder errSb = new StringBuilder();
                     for (int u = 0; u < Count; ++u)
                     {
-                        IDataErrorInfo t = (IDataErrorInfo)this[u];
+                        IDataErrorInfo t = this[u];
                         if (t != null)
                         {
                             string s = t.Error;

@@ -71,7 +71,7 @@ namespace DradaVio.FwdSvc2.Configurator.NotificationEditor
 		{
 			if (configElement != null)
 				using (XmlNodeReader reader = new XmlNodeReader(configElement))
-					return (EditObject) (object) _xs.Deserialize(reader);
+					return (EditObject) _xs.Deserialize(reader);
 			else
 				return default(EditObject) == null ? new EditObject() : default(EditObject);
 		}
