@@ -207,35 +207,35 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 
 			#endregion
 
-			private static notification ConvertToConfig(LogNoEventNotification LogNoEventNotification)
+			private static notification ConvertToConfig(LogNoEventNotification logNoEventNotification)
 			{
 				notification n = new notification();
-				n.type = string.Format("{0}, {1}", LogNoEventNotification.GetType().FullName, LogNoEventNotification.GetType().Assembly.GetName().Name);
-				logNoEvent loge = new logNoEvent();
-				loge.enabled = LogNoEventNotification.Enabled;
-				loge.logFolder = LogNoEventNotification.LogFolder;
-				loge.keepDays = LogNoEventNotification.KeepDays;
-				loge.message = LogNoEventNotification.Message;
-				loge.logPrefix = LogNoEventNotification.LogFileNamePrefix;
-				loge.logSuffix = LogNoEventNotification.LogFileNameSuffix;
+				n.type = string.Format("{0}, {1}", logNoEventNotification.GetType().FullName, logNoEventNotification.GetType().Assembly.GetName().Name);
+				logNoEvent logNoEvent = new logNoEvent();
+				logNoEvent.enabled = logNoEventNotification.Enabled;
+				logNoEvent.logFolder = logNoEventNotification.LogFolder;
+				logNoEvent.keepDays = logNoEventNotification.KeepDays;
+				logNoEvent.message = logNoEventNotification.Message;
+				logNoEvent.logPrefix = logNoEventNotification.LogFileNamePrefix;
+				logNoEvent.logSuffix = logNoEventNotification.LogFileNameSuffix;
 				using (MemoryStream str = new MemoryStream())
 				{
 					XmlSerializer<logNoEvent> serializer = new XmlSerializer<logNoEvent>();
-					serializer.Serialize(str, loge);
+					serializer.Serialize(str, logNoEvent);
 					str.Position = 0;
 					XmlDocument doc = new XmlDocument();
 					doc.Load(str);
 					n.Any = doc.DocumentElement;
 				}
 
-				if (LogNoEventNotification.Filters == null)
+				if (logNoEventNotification.Filters == null)
 				{
 					n.filters = new filters();
 				}
 				else
 				{
-					TypeConverter tcFilters = TypeDescriptor.GetConverter(LogNoEventNotification.Filters, false);
-					n.filters = (filters)tcFilters.ConvertFrom(LogNoEventNotification.Filters);
+					TypeConverter tcFilters = TypeDescriptor.GetConverter(logNoEventNotification.Filters, false);
+					n.filters = (filters)tcFilters.ConvertFrom(logNoEventNotification.Filters);
 				}
 				return n;
 			}
