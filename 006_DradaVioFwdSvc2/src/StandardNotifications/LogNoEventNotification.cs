@@ -156,8 +156,8 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 					DateTime checkDate;
 					if (datePart.Length == 8 && DateTime.TryParseExact(datePart, "yyyyMMdd", null, DateTimeStyles.None, out checkDate))
 					{
-						TimeSpan iTS = _logCleanupTimestamp.Date - checkDate.Date;
-						if (iTS.Days > KeepDays)
+						TimeSpan age = _logCleanupTimestamp.Date - checkDate.Date;
+						if (age.Days > KeepDays)
 						{
 							try
 							{

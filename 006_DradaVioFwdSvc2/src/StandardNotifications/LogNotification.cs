@@ -142,7 +142,7 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 				base.Process(entries);
 				if (entries.Count > 0)
 				{
-					using (StreamWriter iWriter = new StreamWriter(GetLogFileName(), true, Encoding.Default, 32768))
+					using (StreamWriter writer = new StreamWriter(GetLogFileName(), true, Encoding.Default, 32768))
 					{
 						foreach (NotificationEntry entry in entries)
 						{
@@ -162,7 +162,7 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 									template = TemplateRenamed;
 									break;
 							}
-							iWriter.WriteLine(LogFormatter.Format(template, entry));
+							writer.WriteLine(LogFormatter.Format(template, entry));
 						}
 					}
 				}
@@ -268,8 +268,8 @@ namespace DradaVio.FwdSvc2.StandardNotifications
 					DateTime checkDate;
 					if (datePart.Length == 8 && DateTime.TryParseExact(datePart, "yyyyMMdd", null, DateTimeStyles.None, out checkDate))
 					{
-						TimeSpan iTS = _logCleanupTimestamp.Date - checkDate.Date;
-						if (iTS.Days > KeepDays)
+						TimeSpan age = _logCleanupTimestamp.Date - checkDate.Date;
+						if (age.Days > KeepDays)
 						{
 							try
 							{
