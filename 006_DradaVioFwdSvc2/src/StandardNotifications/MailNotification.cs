@@ -127,13 +127,13 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
         }
 
         private void StartTimer() {
-            long msSendInvterval = (long)SendInterval.TotalMilliseconds;
-            if (msSendInvterval < 1000)
-                msSendInvterval = 1000;
+            long msSendInterval = (long)SendInterval.TotalMilliseconds;
+            if (msSendInterval < 1000)
+                msSendInterval = 1000;
             // After Stop the timer is null: a send still running then does not re-arm it.
             lock (_entriesLock) {
                 if (_timer != null)
-                    _timer.Change(msSendInvterval, Timeout.Infinite);
+                    _timer.Change(msSendInterval, Timeout.Infinite);
             }
         }
 
