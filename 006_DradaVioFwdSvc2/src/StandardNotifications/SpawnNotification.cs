@@ -54,8 +54,8 @@ namespace DradaVio.FwdSvc2.StandardNotifications {
             try {
                 SpawnInterval = TimeSpan.Parse(config.spawnInterval);
             } catch {
-                DateTime tryParse = DateTime.Parse(config.spawnInterval);
-                SpawnInterval = tryParse.TimeOfDay;
+                DateTime spawnIntervalDateTime = DateTime.Parse(config.spawnInterval);
+                SpawnInterval = spawnIntervalDateTime.TimeOfDay;
             }
             AllowManyInstances = config.allowManyInstances;
             Logger.Info(
